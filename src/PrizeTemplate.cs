@@ -1,0 +1,110 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Prize definition; it reads and checks requirements the same way as MissionTemplate.
+/// </summary>
+public class PrizeTemplate : AbsJsonObject
+{
+    public int ID;
+    public string name;
+    public string Info;
+    public string Icon;
+    public bool Single;
+	public int num;
+	public int Power;
+    public int FinishConsume;
+    public MissionRequirement mainR;
+    public MissionRequirement[] subR;
+    public Reward myReward;
+    public int[] PrevMID;
+
+    public float Progress;
+    public float gotCount;
+
+    public override void ReadJson(LitJson.JsonData aData)
+    {
+        base.ReadJson(aData);
+
+        ID = ReadInt("id", aData, -1);
+        name = ReadString("name", aData, null);
+		num = ReadInt("num", aData, -1);
+		Power = ReadInt("Power", aData, -1);
+        FinishConsume = ReadInt("finishConsume", aData, -1);
+        Single = ReadBool("single", aData, false);
+
+        if (IsObject(aData["mainR"]))
+        {
+            mainR = new MissionRequirement();
+            mainR.ReadJson(aData["mainR"]);
+        }
+
+        // Non-object subR entries leave null slots in the array.
+        if (aData["subR"] != null)
+        {
+            subR = new MissionRequirement[aData["subR"].Count];
+            for (int i = 0; i < aData["subR"].Count; i++)
+            {
+                if (IsObject(aData["subR"][i]))
+                {
+                    subR[i] = new MissionRequirement();
+                    subR[i].ReadJson(aData["subR"][i]);
+                }
+            }
+        }
+
+        if (IsObject(aData["reward"]))
+        {
+            myReward = new Reward();
+            myReward.ReadJson(aData["reward"]);
+        }
+
+        PrevMID = ReadArray<int[]>("prevID", aData);
+    }
+
+
+    //If data not updated, this method will return incorret data!
+    public bool IsFinished(Statistics aS)
+    {
+        if (aS == null)
+        {
+            return false;
+        }
+
+        if (mainR != null && !mainR.IsFinished(aS))
+        {
+            return false;
+        }
+
+        if (subR != null)
+        {
+            for (int i = 0; i < subR.Length; i++)
+            {
+                if (!subR[i].IsFinished(aS))
+                {
+                    return false;
+                }
+            }
+        }
+
+        return true;
+    }
+
+    /// <summary>
+    /// Progress comes from mainR only and is 0 when it or the statistics are absent.
+    /// </summary>
+    public float GetProgress(Statistics aS)
+    {
+        if (aS == null)
+        {
+            return 0.0f;
+        }
+
+        if (mainR == null)
+        {
+            return 0.0f;
+        }
+
+        return mainR.Progress(aS);
+    }
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+
+public class ViewGameTask : AbsView {
+    public GameObject Close;
+    public GameObject GameTaskView;
+    //任务金币里程label
+    public UILabel Beishu_Label;
+    public UILabel Next_label;
+    //当前任务之一label
+    public UILabel[] Show;
+    //任务类型与数量
+    int[] MissionId;
+    int[] LevelId;
+    public GameObject[] Button;
+    public GameObject[] WCSpr;
+    public GameObject[] NumLab;
+    //木门遮罩
+    public GameObject zhezhao;
+    public AudioSource music;
+    Statistics aS1=new Statistics();
+	// Use this for initialization
+    void Start()
+    {
+    }
+	void Awake () {
+        UIEventListener.Get(Close).onClick = CloseButonClick;
+	}
+    private void CloseButonClick(GameObject Close)
+    {
+        GameTaskView.GetComponent<TweenRotation>().PlayReverse();
+        zhezhao.GetComponent<UISprite>().alpha = 0;
+        zhezhao.SetActive(false);
+        Invoke("ClosView", 0.3f);
+    }
+    private void ClosView()
+    {
+
+        if (music.isPlaying)
+        {
+            music.Stop();
+            GameController.GetInstance().iBMAS.mute = false;
+        }
+        GameTaskView.SetActive(false);
+    }
+    void MusciClick(GameObject btn)
+    {
+        if (!music.isPlaying)
+        {
+          GameController.GetInstance().iBMAS.mute=true;
+            music.Play();
+            music.volume = 20;
+        }
+    }
+}
