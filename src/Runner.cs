@@ -1986,7 +1986,7 @@ public class Runner : AbsRecoderObject
 	public void PauseGame ()
 	{
 		CommonSingeData.GameStatistics += RoundStatistics;
-		int[] NN = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics, RoundStatistics);
+		int[] NN = MissionId = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics, RoundStatistics);
 		for (int s=0; s<NN.Length; s++) {
 					print ("aa " + NN [s]);
 		}
@@ -2033,7 +2033,7 @@ public class Runner : AbsRecoderObject
 		// Round statistics are added to the totals, and missions are refreshed once per death.
 		// PauseGame does the same, so both can add the same round.
 		CommonSingeData.GameStatistics += RoundStatistics;
-		int[] NN = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics, RoundStatistics);
+		MissionId = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics, RoundStatistics);
 		
 		tSoundManagerCS.playSound(SoundManagerCS.CharacterSounds.CrashDie);
 
