@@ -129,7 +129,7 @@ public class Runner : AbsRecoderObject
 	private int switchDirect = -1;
 
 	public Camera manCamera;
-	private int[] MissionId;
+	private int[] MissionId = new int[1];
 	public bool mIsUpdate;
 	public SoundManagerCS tSoundManagerCS;
 	public Vector3 oldTransPo;
