@@ -293,7 +293,7 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in t.GetFields(All))
 			{
-				if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized) continue;
+				if (f.IsInitOnly || f.IsLiteral || (f.Attributes & FieldAttributes.NotSerialized) != 0) continue;
 				if (!engine && ((!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null) || !Serialized(f.FieldType))) continue;
 				f.SetValue(to, Copy(f.GetValue(from), map, depth));
 			}
@@ -306,7 +306,7 @@ namespace UnityEngine
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serialized(t.GetGenericArguments()[0]);
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
 			if (t.IsValueType && t.Assembly == typeof(Cloner).Assembly) return true;
-			return t.IsSerializable && !t.IsAbstract && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
+			return (t.Attributes & TypeAttributes.Serializable) != 0 && !t.IsAbstract && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
 		}
 
 		static object Copy(object v, Dictionary<Object, Object> map, int depth)
