@@ -38,11 +38,21 @@ namespace UnityEngine
 	public class WWW
 	{
 		static readonly HttpClient client = new HttpClient();
+		static readonly List<Task> inFlight = new List<Task>();
 		readonly Task<(string text, string error)> request;
 
 		public WWW(string url)
 		{
 			request = Get(url);
+			lock (inFlight) inFlight.Add(request);
+		}
+		// The host runs frames faster than real time: a request started in an earlier frame gets its
+		// answer (at most 5 s later) before the next frame runs, as it would on a phone's frame pace.
+		internal static void AwaitInFlight()
+		{
+			Task[] pending;
+			lock (inFlight) { pending = inFlight.ToArray(); inFlight.Clear(); }
+			if (pending.Length > 0) Task.WaitAll(pending, TimeSpan.FromSeconds(5));
 		}
 		static async Task<(string, string)> Get(string url)
 		{

@@ -265,6 +265,7 @@ namespace UnityEngine
 			Time.time += scaled;
 			Input.BeginFrame();
 
+			WWW.AwaitInFlight();
 			AndroidBridge.Deliver();
 			foreach (GameObject go in clicks.ToArray()) SendMessage(go, "OnClick", null, false);
 			clicks.Clear();
