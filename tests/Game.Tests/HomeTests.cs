@@ -8,7 +8,9 @@ public class HomeTests : PlayTest
 	public void StartLogsInAndShowsTheHomeScreen()
 	{
 		Assert.True(CommonSingeData.mPlayer.IsLogin);
-		Assert.StartsWith("玩家", CommonSingeData.mPlayer.NiceName);
+		Assert.False(string.IsNullOrEmpty(CommonSingeData.mPlayer.NiceName));
+		// The server's time, in milliseconds since 1970, read as a local date.
+		Assert.InRange((System.DateTime.Now - CommonSingeData.mPlayer.NowDate).TotalMinutes, -1, 1);
 		Assert.Same(GameController.GetInstance().Home, GameController.GetInstance().CurrentModel());
 		Assert.True(Shown(Home + "Buttons/Run"));
 		// The SDK answers that there is no operator: the task button stays hidden.

@@ -85,6 +85,17 @@ public abstract class PlayTest
 		return Find<UILabel>(aPath).text;
 	}
 
+	// Another player, on another device, signs in, takes a name and sends a score, as the game would.
+	protected static void OtherPlayerScores(string aName, int aScore, int aCity)
+	{
+		using (System.Net.Http.HttpClient lClient = new System.Net.Http.HttpClient()) {
+			string lLogin = lClient.GetStringAsync(Server.Url + "?type=2&a0=" + Guid.NewGuid().ToString("N")).Result;
+			string lId = (string)LitJson.JsonSimpleMapper.ToObject(lLogin)["id"].ToString();
+			lClient.GetStringAsync(Server.Url + "?type=3&a0=" + lId + "&a1=" + Uri.EscapeDataString(aName)).Wait();
+			lClient.GetStringAsync(Server.Url + "?type=4&a0=" + lId + "&a1=" + aScore + "&a2=0&a3=" + aCity).Wait();
+		}
+	}
+
 	// From the home screen through role and city choice (北京) into a run.
 	protected static void StartRun()
 	{
