@@ -10,12 +10,9 @@ namespace UnityEngine
 		public const float NegativeInfinity = float.NegativeInfinity;
 		public const float Deg2Rad = PI * 2f / 360f;
 		public const float Rad2Deg = 1f / Deg2Rad;
-		public static readonly float Epsilon = float.Epsilon;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
-		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
 		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static int Max(int a, int b) { return a > b ? a : b; }
 
@@ -35,25 +32,14 @@ namespace UnityEngine
 
 		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 		public static float Floor(float f) { return MathF.Floor(f); }
-		public static int FloorToInt(float f) { return (int)MathF.Floor(f); }
 		public static float Sqrt(float f) { return MathF.Sqrt(f); }
 		public static float Pow(float f, float p) { return MathF.Pow(f, p); }
-		public static float Sin(float f) { return MathF.Sin(f); }
-		public static float Cos(float f) { return MathF.Cos(f); }
-		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 
 		public static float SmoothStep(float from, float to, float t)
 		{
 			t = Clamp01(t);
 			t = -2f * t * t * t + 3f * t * t;
 			return from + (to - from) * t;
-		}
-
-		public static bool Approximately(float a, float b)
-		{
-			return Abs(b - a) < Max(1e-6f * Max(Abs(a), Abs(b)), Epsilon * 8f);
 		}
 
 		public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
@@ -68,11 +54,6 @@ namespace UnityEngine
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
 		{
 			return SmoothDamp(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-		}
-
-		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDamp(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
 		}
 
 		// The critically damped spring the engine documents (Game Programming Gems 4, 1.10).
@@ -102,11 +83,6 @@ namespace UnityEngine
 		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
 		{
 			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, Infinity, Time.deltaTime);
-		}
-
-		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed)
-		{
-			return SmoothDampAngle(current, target, ref currentVelocity, smoothTime, maxSpeed, Time.deltaTime);
 		}
 
 		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)

@@ -67,13 +67,6 @@ namespace UnityEngine
 			return d >= 360f ? 0f : d;
 		}
 
-		public static Quaternion AngleAxis(float angle, Vector3 axis)
-		{
-			Vector3 n = axis.normalized;
-			if (n.sqrMagnitude == 0f) return identity;
-			return new Quaternion(SN.Quaternion.CreateFromAxisAngle(n.ToNumerics(), angle * Mathf.Deg2Rad));
-		}
-
 		public static Quaternion LookRotation(Vector3 forward) { return LookRotation(forward, Vector3.up); }
 
 		public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)

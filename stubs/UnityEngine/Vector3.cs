@@ -26,7 +26,6 @@ namespace UnityEngine
 		public static Vector3 left { get { return new Vector3(-1f, 0f, 0f); } }
 		public static Vector3 right { get { return new Vector3(1f, 0f, 0f); } }
 		public static Vector3 forward { get { return new Vector3(0f, 0f, 1f); } }
-		public static Vector3 back { get { return new Vector3(0f, 0f, -1f); } }
 
 		public float magnitude { get { return ToNumerics().Length(); } }
 		public float sqrMagnitude { get { return ToNumerics().LengthSquared(); } }
@@ -40,17 +39,11 @@ namespace UnityEngine
 			}
 		}
 
-		public void Normalize() { this = normalized; }
 
 		public static float Distance(Vector3 a, Vector3 b) { return SN.Vector3.Distance(a.ToNumerics(), b.ToNumerics()); }
-		public static float Dot(Vector3 a, Vector3 b) { return SN.Vector3.Dot(a.ToNumerics(), b.ToNumerics()); }
 		public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(SN.Vector3.Cross(a.ToNumerics(), b.ToNumerics())); }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-		{
-			return new Vector3(SN.Vector3.Lerp(a.ToNumerics(), b.ToNumerics(), Mathf.Clamp01(t)));
-		}
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }

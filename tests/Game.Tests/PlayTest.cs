@@ -33,7 +33,7 @@ public abstract class PlayTest
 		// What a fresh process starts with, where earlier tests left the game's statics set.
 		PathFactory.GetInstance().mCurrData = null;
 		PlayerFrontCollider.gold = 0;
-		PlayerFrontCollider.flag = 0;
+		PlayerFrontCollider.flag = PlayerFrontCollider.flagHb = PlayerFrontCollider.flagTtx = PlayerFrontCollider.flagXcq = PlayerFrontCollider.flagBs = 0;
 		Statistics.nowDoubleNum = 1;
 		ToolData.role = false;
 		ToolData.goldAll = 0;
