@@ -1,4 +1,3 @@
-using System;
 using System.Globalization;
 using System.Text;
 using LitJson;
@@ -44,24 +43,14 @@ public class AbsJsonObject
 	}
 
 	/// <summary>
-	/// T is an array type such as int[]; null (default) when the key holds no array.
+	/// T is int[], the one array the data classes read; null (default) when the key holds no array.
 	/// </summary>
 	public static T ReadArray<T>(string aKey, JsonData aData) {
 		JsonData lValue = GetValue(aKey, aData);
-		Type lType = typeof(T).GetElementType();
-		if (lValue == null || !lValue.IsArray || lType == null) {return default(T);}
-		Array lArray = Array.CreateInstance(lType, lValue.Count);
+		if (lValue == null || !lValue.IsArray) {return default(T);}
+		int[] lArray = new int[lValue.Count];
 		for (int aI=0;aI<lValue.Count;aI++) {
-			JsonData lItem = lValue[aI];
-			object lObj;
-			if (lType == typeof(int)) {lObj = (int)ToLong(lItem, 0);}
-			else if (lType == typeof(long)) {lObj = ToLong(lItem, 0);}
-			else if (lType == typeof(float)) {lObj = (float)ToDouble(lItem, 0);}
-			else if (lType == typeof(double)) {lObj = ToDouble(lItem, 0);}
-			else if (lType == typeof(bool)) {lObj = ToBool(lItem, false);}
-			else if (lType == typeof(string)) {lObj = ToText(lItem, null);}
-			else {return default(T);}
-			lArray.SetValue(lObj, aI);
+			lArray[aI] = (int)ToLong(lValue[aI], 0);
 		}
 		return (T)(object)lArray;
 	}

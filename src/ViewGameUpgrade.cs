@@ -1,7 +1,9 @@
 using UnityEngine;
 
-public class ViewGameUpgrade : AbsView
+/// <summary>
+/// The upgrade panel's switch: open is set by the paid answer "6" (FollowCameraControl).
+/// </summary>
+public class ViewGameUpgrade : MonoBehaviour
 {
-	// Set by the paid answer "6" (FollowCameraControl).
 	public static bool open;
 }

@@ -84,18 +84,25 @@ public class RulesTests
 	}
 
 	[Fact]
-	public void SeededSectionChoiceFollowsTheWeights()
+	public void SectionsAreDrawnByWeightAndTheSameSeedLaysTheSameTrack()
 	{
+		PathData lP = Path("{\"id\":1,\"base\":[{\"sectionID\":[10,20],\"sectionWeight\":[1,3]}]}");
 		CommonFunction.iFixedRandomSeed = 12345;
-		int[] lCount = new int[2];
+		int lTwenty = 0;
+		int[] lFirst = new int[20];
 		for (int i = 0; i < 4000; i++) {
-			lCount[CommonFunction.RandomSeed(new int[] { 1, 3 }, CommonFunction.iFixedRandomSeed)]++;
+			int lId = lP.NextSection(0, CommonFunction.iFixedRandomSeed);
+			if (i < lFirst.Length) {
+				lFirst[i] = lId;
+			}
+			lTwenty += lId == 20 ? 1 : 0;
 		}
-		Assert.InRange(lCount[1], 2700, 3300);
-		CommonFunction.iFixedRandomSeed = 99;
-		float lFirst = CommonFunction.RandomSeed(0f, 1f, CommonFunction.iFixedRandomSeed);
-		CommonFunction.iFixedRandomSeed = 99;
-		Assert.Equal(lFirst, CommonFunction.RandomSeed(0f, 1f, CommonFunction.iFixedRandomSeed));
+		Assert.InRange(lTwenty, 2700, 3300);
+		CommonFunction.iFixedRandomSeed = 12345;
+		lP.Reset();
+		for (int i = 0; i < lFirst.Length; i++) {
+			Assert.Equal(lFirst[i], lP.NextSection(0, CommonFunction.iFixedRandomSeed));
+		}
 	}
 
 	static Shop NewShop()
