@@ -37,6 +37,8 @@ static class Program
 				Console.WriteLine("host: " + cmd + " failed: " + e);
 			}
 		}
+		// Leaving the host ends the application, which the scripts hear as OnApplicationQuit.
+		Application.Quit();
 		return 0;
 	}
 
