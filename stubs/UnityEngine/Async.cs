@@ -21,7 +21,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal object wait;
 		internal float resumeAt;
 		internal bool done;

@@ -49,15 +49,13 @@ namespace UnityEngine
 		public void CancelInvoke() { World.invokes.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string methodName) { World.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
-		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine, null); }
+		public Coroutine StartCoroutine(IEnumerator routine) { return World.StartCoroutine(this, routine); }
 		public Coroutine StartCoroutine(string methodName)
 		{
 			var m = World.FindMethod(GetType(), methodName);
 			if (m == null || m.GetParameters().Length > 0) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			return World.StartCoroutine(this, (IEnumerator)m.Invoke(this, null), methodName);
+			return World.StartCoroutine(this, (IEnumerator)m.Invoke(this, null));
 		}
-		public void StopCoroutine(string methodName) { World.StopCoroutines(this, c => c.methodName == methodName); }
-
 		public static void print(object message) { Debug.Log(message); }
 	}
 }

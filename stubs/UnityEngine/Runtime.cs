@@ -117,7 +117,7 @@ namespace UnityEngine
 	// Player preferences in a JSON file (Host.PrefsPath): written on every change, read when the host loads a level.
 	public static class PlayerPrefs
 	{
-		class Store { public Dictionary<string, int> ints { get; set; } = new(); public Dictionary<string, float> floats { get; set; } = new(); public Dictionary<string, string> strings { get; set; } = new(); }
+		class Store { public Dictionary<string, int> ints { get; set; } = new(); public Dictionary<string, string> strings { get; set; } = new(); }
 		static Store store;
 
 		internal static void Load()
@@ -128,25 +128,10 @@ namespace UnityEngine
 		}
 		static Store S { get { if (store == null) Load(); return store; } }
 		public static void Save() { File.WriteAllText(Host.PrefsPath, JsonSerializer.Serialize(S)); }
-		static void Set<T>(Dictionary<string, T> map, string key, T value)
-		{
-			DeleteKey(key, false);
-			map[key] = value;
-			Save();
-		}
-		public static void SetInt(string key, int value) { Set(S.ints, key, value); }
-		public static void SetFloat(string key, float value) { Set(S.floats, key, value); }
-		public static void SetString(string key, string value) { Set(S.strings, key, value); }
+		public static void SetInt(string key, int value) { S.ints[key] = value; Save(); }
+		public static void SetString(string key, string value) { S.strings[key] = value; Save(); }
 		public static int GetInt(string key, int defaultValue = 0) { return S.ints.TryGetValue(key, out int v) ? v : defaultValue; }
-		public static float GetFloat(string key, float defaultValue = 0f) { return S.floats.TryGetValue(key, out float v) ? v : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return S.strings.TryGetValue(key, out string v) ? v : defaultValue; }
-		public static bool HasKey(string key) { return S.ints.ContainsKey(key) || S.floats.ContainsKey(key) || S.strings.ContainsKey(key); }
-		public static void DeleteKey(string key) { DeleteKey(key, true); }
-		static void DeleteKey(string key, bool save)
-		{
-			bool had = S.ints.Remove(key) | S.floats.Remove(key) | S.strings.Remove(key);
-			if (had && save) Save();
-		}
 	}
 
 	public static class GUI

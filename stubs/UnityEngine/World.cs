@@ -56,7 +56,7 @@ namespace UnityEngine
 			try
 			{
 				object r = m.Invoke(c, m.GetParameters().Length == 0 ? null : new[] { arg });
-				if (r is IEnumerator e) StartCoroutine((MonoBehaviour)c, e, null);
+				if (r is IEnumerator e) StartCoroutine((MonoBehaviour)c, e);
 			}
 			catch (TargetInvocationException ex) { LogException(ex.InnerException); }
 			catch (ArgumentException ex) { LogException(ex); }
@@ -108,7 +108,7 @@ namespace UnityEngine
 				if (on && !b.onEnabled) { b.onEnabled = true; Call(b, "OnEnable"); }
 				else if (!on && b.onEnabled) { b.onEnabled = false; Call(b, "OnDisable"); }
 			}
-			if (!live && c is MonoBehaviour m2) StopCoroutines(m2, co => true);
+			if (!live && c is MonoBehaviour m2) StopCoroutines(m2);
 		}
 
 		internal static void Refresh(GameObject go)
@@ -156,7 +156,7 @@ namespace UnityEngine
 			{
 				if (mb.awoken) Call(mb, "OnDestroy");
 				invokes.RemoveAll(i => i.owner == mb);
-				StopCoroutines(mb, co => true);
+				StopCoroutines(mb);
 			}
 			c.destroyed = true;
 		}
@@ -194,7 +194,7 @@ namespace UnityEngine
 		}
 
 		// Coroutines.
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (!Live(owner.go))
@@ -202,16 +202,16 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var co = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(co);
 			Step(co);
 			return co;
 		}
 
-		internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			for (int i = coroutines.Count - 1; i >= 0; i--)
-				if (coroutines[i].owner == owner && match(coroutines[i])) { coroutines[i].done = true; coroutines.RemoveAt(i); }
+				if (coroutines[i].owner == owner) { coroutines[i].done = true; coroutines.RemoveAt(i); }
 		}
 
 		static void Step(Coroutine co)
