@@ -1,5 +1,5 @@
 // Host standing in for the engine's player: it loads level Main, runs frames of 1/30 s and takes typed commands
-// from standard input, one a line: wait S | key NAME | click PATH | swipe DX DY | show | quit.
+// from standard input, one a line: wait S | key NAME | click PATH | type PATH TEXT | swipe DX DY | show | quit.
 using System;
 using System.Globalization;
 using System.Text;
@@ -58,6 +58,16 @@ static class Program
 					Console.WriteLine("host: no active object at " + arg);
 				Host.Frame(Dt);
 				break;
+			case "type":
+				int gap = arg.IndexOf(' ');
+				GameObject field = GameObject.Find(gap < 0 ? arg : arg.Substring(0, gap));
+				UILabel input = field == null ? null : field.GetComponentInChildren<UILabel>();
+				if (input == null)
+					Console.WriteLine("host: no active text field at " + arg);
+				else
+					input.text = gap < 0 ? "" : arg.Substring(gap + 1);
+				Host.Frame(Dt);
+				break;
 			case "swipe":
 				string[] d = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
 				Host.Swipe(Number(d[0]), Number(d[1]));
@@ -69,7 +79,7 @@ static class Program
 					Show(root, root.name, null, 0);
 				break;
 			default:
-				Console.WriteLine("host: commands are wait S, key NAME, click PATH, swipe DX DY, show, quit");
+				Console.WriteLine("host: commands are wait S, key NAME, click PATH, type PATH TEXT, swipe DX DY, show, quit");
 				break;
 		}
 	}
