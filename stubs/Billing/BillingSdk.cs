@@ -1,6 +1,7 @@
 // Phone billing/operator SDK stand-in: takes AndroidBinding's calls through AndroidBridge.Handler and
-// answers the way the SDK does, by UnitySendMessage to the "IAP" object. It has no operator and
-// takes no payment: every purchase is answered "false"; only a test's own AnswerPaid answers paid.
+// answers the way the SDK does, by UnitySendMessage to the "IAP" object. The phone's operator (the card
+// in it) is the setting PHONE_OPERATOR, unset for none. It takes no payment, whatever the operator: every
+// purchase is answered "false"; only a test's own AnswerPaid answers paid.
 using UnityEngine;
 
 public static class BillingSdk
@@ -9,6 +10,14 @@ public static class BillingSdk
 	public const string Receiver = "IAP";
 	/// <summary>What eOperator answers: no operator, a code none of the views knows.</summary>
 	public const string NoOperator = "0";
+
+	/// <summary>The operator code of the phone's card: the setting PHONE_OPERATOR, NoOperator when unset.</summary>
+	public static string Operator {
+		get {
+			string lCode = System.Environment.GetEnvironmentVariable ("PHONE_OPERATOR");
+			return string.IsNullOrEmpty (lCode) ? NoOperator : lCode;
+		}
+	}
 
 	public static void Register ()
 	{
@@ -32,11 +41,11 @@ public static class BillingSdk
 		}
 		switch (aMethod) {
 		case "eOperator":
-			AndroidBridge.UnitySendMessage (Receiver, "OperatorCode", NoOperator);
-			AndroidBridge.UnitySendMessage (Receiver, "TaskButton", "false");
+			AndroidBridge.UnitySendMessage (Receiver, "OperatorCode", Operator);
+			AndroidBridge.UnitySendMessage (Receiver, "TaskButton", Operator != NoOperator ? "true" : "false");
 			break;
 		case "netOperator":
-			Debug.Log ("billing SDK: netOperator, no operator page here");
+			Debug.Log (Operator != NoOperator ? "billing SDK: netOperator opens the page of operator " + Operator : "billing SDK: netOperator, no operator page here");
 			break;
 		case "purchaseOperator":
 			if (Arg (aArgs, 0) == "True") {

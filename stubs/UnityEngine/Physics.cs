@@ -78,7 +78,6 @@ namespace UnityEngine
 	{
 		public Collider collider { get; internal set; }
 		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
@@ -167,7 +166,7 @@ namespace UnityEngine
 					|| !Slab(origin.z, dir.z, cz - ez, cz + ez, ref enter, ref exit)
 					|| enter > maxDistance || enter >= best) continue;
 				best = enter;
-				hitInfo = new RaycastHit { collider = c, point = origin + dir * enter, distance = enter };
+				hitInfo = new RaycastHit { collider = c, point = origin + dir * enter };
 			}
 			return hitInfo.collider != null;
 		}

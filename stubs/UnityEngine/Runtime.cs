@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static float timeScale = 1f;
 		public static float time { get; internal set; }
 		public static float unscaledDeltaTime { get; internal set; }
-		public static float realtimeSinceStartup { get; internal set; }
 		internal static int frameCount;
 		internal static void Reset()
 		{

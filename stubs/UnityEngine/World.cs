@@ -259,7 +259,6 @@ namespace UnityEngine
 		{
 			Time.frameCount++;
 			Time.unscaledDeltaTime = dt;
-			Time.realtimeSinceStartup += dt;
 			float scaled = dt * Time.timeScale;
 			Time.deltaTime = scaled;
 			Time.time += scaled;
