@@ -74,9 +74,8 @@ public class Around : MonoBehaviour
 	private void OnCollisionEnter (Collision collision)
 	{
 		if (collision.gameObject.name == "XiChenQi") {
-			// Money gained is 1 × BaseGoldDouble per coin; a magnet pickup also adds to goldAll.
+			// Money gained is 1 × BaseGoldDouble per coin.
 			PlayerFrontCollider.gold++;
-			ToolData.goldAll++;
 			CommonSingeData.SetMoney (CommonSingeData.Money () + 1 * ToolData.BaseGoldDouble);
 			transform.parent.parent.LookAt (runObj.transform.position);
 			Key_move = 1;

@@ -129,7 +129,7 @@ public class Runner : AbsRecoderObject
 	private int switchDirect = -1;
 
 	public Camera manCamera;
-	private int[] MissionId = new int[1];
+	private int[] MissionId;
 	public bool mIsUpdate;
 	public SoundManagerCS tSoundManagerCS;
 	public Vector3 oldTransPo;
@@ -639,6 +639,8 @@ public class Runner : AbsRecoderObject
 			iFallGroudTime = 0;
 			bStart = true;
 			iLiangQiang = 0;
+			RoundStatistics = new Statistics ();
+			MissionId = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics, RoundStatistics);
 			
 			ToolData.bTreasureBox = false;
 			ToolData.bTanTiaoXie = false;
@@ -1985,8 +1987,7 @@ public class Runner : AbsRecoderObject
 
 	public void PauseGame ()
 	{
-		CommonSingeData.GameStatistics += RoundStatistics;
-		int[] NN = MissionId = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics, RoundStatistics);
+		int[] NN = MissionId = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics + RoundStatistics, RoundStatistics);
 		for (int s=0; s<NN.Length; s++) {
 					print ("aa " + NN [s]);
 		}
@@ -2031,7 +2032,6 @@ public class Runner : AbsRecoderObject
 		manCamera.gameObject.GetComponent<BlurEffect> ().enabled = false;
 		
 		// Round statistics are added to the totals, and missions are refreshed once per death.
-		// PauseGame does the same, so both can add the same round.
 		CommonSingeData.GameStatistics += RoundStatistics;
 		MissionId = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics, RoundStatistics);
 		

@@ -68,6 +68,8 @@ public class ViewGameBox : MonoBehaviour
         Button.SetActive(false);
         label_name.SetActive(false);
         label_Open.SetActive(true);
+        // The game over view froze time before showing the box; the invokes need it running.
+        Time.timeScale = 1;
         Invoke("OpenDH", 1f);
     }
 
@@ -119,8 +121,8 @@ public class ViewGameBox : MonoBehaviour
                 Jiangpin[4].SetActive(false);
                 Jiangpin[5].SetActive(true);
                 Jiangpin[6].SetActive(false);
-                Jiangpin[3].GetComponent<TweenScale>().PlayForward();
-                Jiangpin[3].GetComponent<TweenRotation>().PlayForward();
+                Jiangpin[5].GetComponent<TweenScale>().PlayForward();
+                Jiangpin[5].GetComponent<TweenRotation>().PlayForward();
                 break;
             case "light":
                 ToolData.LightNum = ToolData.LightNum + 1;
@@ -131,8 +133,8 @@ public class ViewGameBox : MonoBehaviour
                 Jiangpin[4].SetActive(false);
                 Jiangpin[5].SetActive(false);
                 Jiangpin[6].SetActive(true);
-                Jiangpin[2].GetComponent<TweenScale>().PlayForward();
-                Jiangpin[2].GetComponent<TweenRotation>().PlayForward();
+                Jiangpin[6].GetComponent<TweenScale>().PlayForward();
+                Jiangpin[6].GetComponent<TweenRotation>().PlayForward();
                 break;
             case "startFeiXing":
                 ToolData.StartFeiXingNum = ToolData.StartFeiXingNum + 1;
@@ -159,10 +161,9 @@ public class ViewGameBox : MonoBehaviour
                 Jiangpin[1].GetComponent<TweenRotation>().PlayForward();
                 break;
             case "gold":
-                // Gold adds num to both the run's gold and goldAll, and shares Jiangpin[1] with
-                // startDouble.
+                // Gold adds num to the run's gold, which the end view adds to goldAll, and shares
+                // Jiangpin[1] with startDouble.
                 PlayerFrontCollider.gold =PlayerFrontCollider.gold+ MissionManager.PrizeTL[a].num;
-                ToolData.goldAll = ToolData.goldAll + MissionManager.PrizeTL[a].num;
                 Jiangpin[0].SetActive(false);
                 Jiangpin[1].SetActive(true);
                 Jiangpin[2].SetActive(false);

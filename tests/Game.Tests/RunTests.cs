@@ -94,7 +94,6 @@ public class RunTests : PlayTest
 		int lMoney = CommonSingeData.Money();
 		// The coins of the middle lane fly to the runner in the left lane.
 		RunTo(54f);
-		Assert.True(ToolData.goldAll > 0);
 		Assert.True(CommonSingeData.Money() > lMoney);
 		RunTo(57f);
 		Assert.True(ToolData.bHuaBan);
@@ -109,7 +108,7 @@ public class RunTests : PlayTest
 		Assert.True(PlayerFrontCollider.gold > 0);
 		Assert.Equal(PlayerFrontCollider.gold, CommonSingeData.Money());
 		Assert.Equal(PlayerFrontCollider.gold.ToString(), Text(RunScreen + "Info/gold"));
-		// Coins picked up by the runner itself do not count towards all gold; only magnet ones do.
+		// All gold gets the run's gold on the end screen, not before.
 		Assert.Equal(0, ToolData.goldAll);
 		RunToDeath();
 		Wait(0.2f);
@@ -150,7 +149,7 @@ public class RunTests : PlayTest
 	}
 
 	[Fact]
-	public void PauseStopsTimeAndAddsTheRoundToTheTotals()
+	public void PauseStopsTimeAndLeavesTheTotals()
 	{
 		StartRun();
 		RunTo(-20f);
@@ -158,8 +157,7 @@ public class RunTests : PlayTest
 		Click(RunScreen + "Buttons/pause");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Shown(RunScreen + "pasueView"));
-		Assert.Equal(1, CommonSingeData.GameStatistics.Jump);
-		Assert.Equal(Statistics.nowScore, CommonSingeData.GameStatistics.Score);
+		Assert.Equal(0, CommonSingeData.GameStatistics.Jump);
 		float lX = TheRunner.transform.position.x;
 		Wait(1f);
 		Assert.Equal(lX, TheRunner.transform.position.x);
