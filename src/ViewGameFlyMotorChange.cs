@@ -63,6 +63,9 @@ public class ViewGameFlyMotorChange : AbsView
         {
             UIEventListener.Get(Level[i]).onClick = LevelonClick;
         }
+        UIEventListener.Get(Ranking).onClick = RankingonClick;
+        UIEventListener.Get(moveleft).onClick = MoveleftButtononClick;
+        UIEventListener.Get(moveright).onClick = MoverightButtononClick;
     }
 
     public override void Open(bool aAnimation = true)

@@ -42,6 +42,7 @@ public class ViewGameRanking : MonoBehaviour {
 	void Awake () {
         UIEventListener.Get(Close).onClick = CloseButonClick;
         UIEventListener.Get(xiala).onClick = xlClick;
+        UIEventListener.Get(But2).onClick = Buton2Click;
         for (int i = 0; i <CityChange.Length; i++)
         {
             UIEventListener.Get(CityChange[i]).onClick = ChClick;

@@ -76,6 +76,7 @@ public class ViewGameRoleChange : AbsView {
         UIEventListener.Get(OME).onClick = RicheButtononClick;
         UIEventListener.Get(btn1).onClick = changeButtononClick;
         UIEventListener.Get(btn2).onClick = changeButtononClick;
+        UIEventListener.Get(moveleft).onClick = MoveleftButtononClick;
     }
     public override void Open(bool aAnimation = true)
     {

@@ -10,6 +10,7 @@ public class ViewGameRun : AbsView {
     public UILabel gold;
     public GameObject pause;
     public GameObject pasueView;
+    public GameObject resume;
     public GameObject gameOverView;
     public GameObject acceleration;
     public GameObject DoubleSorces;
@@ -66,6 +67,7 @@ public class ViewGameRun : AbsView {
     {
         
         UIEventListener.Get(pause).onClick = ButtonClick;
+        UIEventListener.Get(resume).onClick = ResumeButtonClick;
         UIEventListener.Get(acceleration).onClick = AccButtonClick;
         UIEventListener.Get(DoubleSorces).onClick = DouButtonClick;
         UIEventListener.Get(Motorcycle).onClick = MotorButtonClick;
@@ -229,6 +231,12 @@ public override void Open(bool aAnimation = true)
         zhezhao[0].SetActive(true);
         pasueView.GetComponent<TweenRotation>().PlayForward();
         zhezhao[0].GetComponent<TweenAlpha>().PlayForward();
+    }
+    public void ResumeButtonClick(GameObject resume)
+    {
+        Time.timeScale = 1;
+        pasueView.SetActive(false);
+        zhezhao[0].SetActive(false);
     }
     public void AccButtonClick(GameObject acceleration)
     {

@@ -6,6 +6,7 @@ public class ViewGameSet : MonoBehaviour {
     public GameObject Voice;            
     public GameObject GameSetView;     
     public GameObject GameChangeNameView;
+    public GameObject ChangeName;
     public GameObject zhezhao;       
     public UISprite Vicon;
     public GameObject Sure;
@@ -54,7 +55,13 @@ public class ViewGameSet : MonoBehaviour {
         UIEventListener.Get(okss).onClick = tsButOnClick;
         UIEventListener.Get(duihuan).onClick = duihuantsButOnClick;
         UIEventListener.Get(gbviewduihuan).onClick = gbduihuantsButOnClick;
+        UIEventListener.Get(ChangeName).onClick = ChangeNameButOnClick;
 	}
+    void ChangeNameButOnClick(GameObject ChangeName)
+    {
+        GameChangeNameView.SetActive(true);
+        GameChangeNameView.GetComponent<TweenPosition>().PlayForward();
+    }
     void duihuantsButOnClick(GameObject dh)
     {
         showJb.SetActive(false);

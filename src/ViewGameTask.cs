@@ -20,8 +20,16 @@ public class ViewGameTask : AbsView {
     public AudioSource music;
     Statistics aS1=new Statistics();
 	// Use this for initialization
-    void Start()
+    void OnEnable()
     {
+        MissionId = CommonSingeData.GetMyMissionManager().RefreshMission(CommonSingeData.GameStatistics, aS1);
+        for (int i = 0; i < Show.Length; i++)
+        {
+            MissionTemplate lM = System.Array.Find(CommonSingeData.GetMyMissionManager().mMission, m => m.ID == MissionId[i + 1]);
+            Show[i].text = lM != null ? lM.Info : "";
+        }
+        Beishu_Label.text = (MissionId[0] / 3 + 1).ToString();
+        Next_label.text = (3 - MissionId[0] % 3).ToString();
     }
 	void Awake () {
         UIEventListener.Get(Close).onClick = CloseButonClick;
