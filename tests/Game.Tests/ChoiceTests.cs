@@ -18,6 +18,9 @@ public class ChoiceTests : PlayTest
 		Click(RoleChoice + "Buttons/btn1");
 		Assert.False(ToolData.role);
 		Assert.Equal("Role1", TheRunner.iUIRole.name);
+		Assert.False(Shown(RoleChoice + "Buttons/Level"));
+		Click(RoleChoice + "Buttons/Buy");
+		Assert.False(Shown(RoleChoice + "Buttons/Buy"));
 		Click(RoleChoice + "Buttons/Level");
 		Assert.True(Shown(RoleChoice + "GameUpgrade"));
 		Click(RoleChoice + "Buttons/OME");
