@@ -87,4 +87,24 @@ public class ChoiceTests : PlayTest
 		Wait(0.5f);
 		Assert.False(Shown(lPanel));
 	}
+
+	[Fact]
+	public void CityScreenRankingAsksTheBoardAndItsTabSwitches()
+	{
+		Click(Home + "Buttons/Run");
+		Wait(1f);
+		Click(RoleChoice + "Buttons/Next");
+		Wait(1f);
+		Click(CityChoice + "Buttons/Ranking");
+		Wait(1.2f);
+		string lPanel = CityChoice + "GameRanking/";
+		Assert.Equal(CommonSingeData.mPlayer.NiceName, Text(lPanel + "Mine/Myname"));
+		Click(lPanel + "But2");
+		Assert.Equal("劲敌榜", Text(lPanel + "But2/Label"));
+		Assert.True(Shown(lPanel + "show1"));
+		Assert.False(Shown(lPanel + "show2"));
+		Click(lPanel + "But2");
+		Assert.Equal("周总榜", Text(lPanel + "But2/Label"));
+		Assert.True(Shown(lPanel + "show2"));
+	}
 }

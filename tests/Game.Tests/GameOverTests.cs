@@ -51,32 +51,58 @@ public class GameOverTests : PlayTest
 		Assert.Equal(0, PlayerFrontCollider.gold);
 		Assert.Same(GameController.GetInstance().RoleChange, GameController.GetInstance().CurrentModel());
 		Assert.False(TheRunner.bStart);
+		// The runner stands where the choice screens show it until the next run starts.
+		Assert.Equal(Runner.RunnerState.Idle, TheRunner.iState);
+		Assert.Equal(3f, TheRunner.transform.position.z);
 	}
 
 	[Fact]
-	public void TreasureBoxHandsOutAPrize()
+	public void TreasureBoxOnTheTrackHandsOutPrizesAndGoldCountsOnce()
 	{
+		string lBox = RunScreen + "GameBoxView/";
+		int lGoldAll = ToolData.goldAll, lStar = ToolData.StarNum, lLight = ToolData.LightNum;
+		float[] lChance = ToolData.BoxChance;
 		StartRun();
-		RunTo(-30f);
-		// What picking up the box item (Item5) sets.
-		ToolData.bTreasureBox = true;
+		// In the left lane of 北京 the runner takes the magnet, then the box.
+		Key(KeyCode.LeftArrow);
 		RunToDeath();
+		Assert.True(ToolData.bTreasureBox);
 		Wait(0.3f);
 		Click(RunScreen + "GameOverView/close");
-		Assert.True(Shown(RunScreen + "GameBoxView"));
-		int lBefore = ToolData.HuaBanNum + ToolData.StarNum + ToolData.LightNum + ToolData.StartFeiXingNum + ToolData.StartFiveNum + ToolData.goldAll;
-		Click(RunScreen + "GameBoxView/Open");
-		Assert.True(ToolData.HuaBanNum + ToolData.StarNum + ToolData.LightNum + ToolData.StartFeiXingNum + ToolData.StartFiveNum + ToolData.goldAll > lBefore);
-		Assert.True(Shown(RunScreen + "GameBoxView/Button"));
-		Assert.False(ToolData.bTreasureBox);
-		Click(RunScreen + "GameBoxView/Open");
+		try {
+			// The prizes are drawn by their weights; a test weights one at a time (star, light, gold 100).
+			ToolData.BoxChance = new float[] { 0, 1, 0, 0, 0, 0, 0 };
+			Click(lBox + "Open");
+			Assert.Equal(lStar + 1, ToolData.StarNum);
+			Assert.True(Find<TweenScale>(lBox + "Jiangpin/J5").enabled);
+			ToolData.BoxChance = new float[] { 0, 0, 1, 0, 0, 0, 0 };
+			Click(lBox + "Button");
+			Wait(1.8f);
+			Assert.Equal(lLight, ToolData.LightNum);
+			Wait(0.3f);
+			Assert.Equal(lLight + 1, ToolData.LightNum);
+			Assert.True(Find<TweenScale>(lBox + "Jiangpin/J6").enabled);
+			int lGold = PlayerFrontCollider.gold;
+			ToolData.BoxChance = new float[] { 0, 0, 0, 0, 0, 1, 0 };
+			Click(lBox + "Button");
+			Wait(2.1f);
+			Assert.Equal(lGold + 100, PlayerFrontCollider.gold);
+		} finally {
+			ToolData.BoxChance = lChance;
+		}
+		Click(lBox + "Open");
 		Assert.False(Shown(RunScreen + "GameBoxView"));
-		Assert.True(Shown(RunScreen + "GameEndView"));
+		Assert.Equal(PlayerFrontCollider.gold.ToString(), Text(RunScreen + "GameEndView/gold"));
+		Assert.Equal(lGoldAll + PlayerFrontCollider.gold, ToolData.goldAll);
 	}
 
 	[Fact]
 	public void CrashOnTheMotorcycleCostsOnlyTheMotorcycle()
 	{
+		// Four missions done, saved before a restart: the multiplier steps to two.
+		CommonSingeData.GetMyMissionManager().ReadJson(LitJson.JsonSimpleMapper.ToObject("{\"done\": 4, \"next\": 7, \"slot\": [4, 5, 6]}"));
+		CommonData.Save(true);
+		Restart();
 		StartRun();
 		RunTo(30f);
 		Click(RunScreen + "Buttons/Motorcycle");
@@ -84,8 +110,31 @@ public class GameOverTests : PlayTest
 		RunTo(72f);
 		Assert.False(ToolData.bHuaBan);
 		Assert.NotEqual(Runner.RunnerState.Death, TheRunner.iState);
-		// No mission is finished yet: the multiplier is back to one.
-		Assert.Equal(1, Statistics.nowDoubleNum);
+		Assert.Equal(2, Statistics.nowDoubleNum);
+	}
+
+	[Fact]
+	public void EachRunIsAddedToTheTotalsOnceWhateverItsPauses()
+	{
+		StartRun();
+		for (int lRun = 1; lRun <= 2; lRun++) {
+			RunTo(-45f);
+			Key(KeyCode.Space);
+			Wait(2.3f);
+			Key(KeyCode.Space);
+			for (int i = 0; i < 2; i++) {
+				Click(RunScreen + "Buttons/pause");
+				Click(RunScreen + "pasueView/resume");
+			}
+			RunToDeath();
+			Assert.Equal(2 * lRun, CommonSingeData.GameStatistics.Jump);
+			Wait(0.3f);
+			Click(RunScreen + "GameOverView/close");
+			Wait(0.3f);
+			Click(RunScreen + "GameEndView/agin");
+			Wait(1f);
+			StartRunFromRoleChoice();
+		}
 	}
 
 	[Fact]

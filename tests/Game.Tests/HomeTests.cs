@@ -14,8 +14,42 @@ public class HomeTests : PlayTest
 		Assert.Same(GameController.GetInstance().Home, GameController.GetInstance().CurrentModel());
 		Assert.True(Shown(Home + "Buttons/Run"));
 		// The SDK answers that there is no operator: the task button stays hidden.
-		Assert.Equal("false", IAP.bb);
+		Assert.Equal(BillingSdk.NoOperator, IAP.aa);
 		Assert.False(Shown(Home + "Buttons/Task"));
+	}
+
+	[Fact]
+	public void PhoneWithAnOperatorShowsTheTaskButtonAndItsDiscount()
+	{
+		System.Environment.SetEnvironmentVariable("PHONE_OPERATOR", "10006246");
+		try {
+			Restart();
+		} finally {
+			System.Environment.SetEnvironmentVariable("PHONE_OPERATOR", null);
+		}
+		Assert.True(Shown(Home + "Buttons/Task"));
+		Click(Home + "Buttons/Discount");
+		Assert.True(Shown(Home + "GameDiscountView/lable2"));
+		Assert.False(Shown(Home + "GameDiscountView/lable1"));
+	}
+
+	[Fact]
+	public void WeeklyTaskPanelListsTheCurrentMissions()
+	{
+		string lPanel = Home + "GameWeeklyView/";
+		MissionTemplate[] lMission = CommonSingeData.GetMyMissionManager().mMission;
+		Click(Home + "Buttons/Weeklytask");
+		Assert.Equal(new[] { lMission[0].Info, lMission[1].Info, lMission[2].Info },
+			new[] { Text(lPanel + "Show0"), Text(lPanel + "Show1"), Text(lPanel + "Show2") });
+		Assert.Equal("1", Text(lPanel + "Beishu_Label"));
+		Assert.Equal("3", Text(lPanel + "Next_label"));
+		Click(lPanel + "Close");
+		Wait(1f);
+		// Thirty jumps in all finish the second mission; the fourth takes its place.
+		CommonSingeData.GameStatistics.Jump = 30;
+		Click(Home + "Buttons/Weeklytask");
+		Assert.Equal(lMission[3].Info, Text(lPanel + "Show1"));
+		Assert.Equal("2", Text(lPanel + "Next_label"));
 	}
 
 	[Fact]

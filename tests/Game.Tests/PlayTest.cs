@@ -7,7 +7,7 @@ using Xunit;
 
 // Base of the tests that play the game: the game server stand-in on a free loopback port, the billing
 // stand-in registered as the host does, fresh PlayerPrefs, and level Main loaded to the home screen.
-public abstract class PlayTest
+public abstract class PlayTest : IDisposable
 {
 	protected const string Home = "Controller/Home/GameHomeView(Clone)/";
 	static GameServer sServer;
@@ -38,10 +38,18 @@ public abstract class PlayTest
 		ToolData.role = false;
 		ToolData.goldAll = 0;
 		ViewGameOver.pay = false;
+		IAP.aa = string.Empty;
+		// A fresh phone: its own player on the server.
+		CommonSingeData.mDeviceId = Guid.NewGuid().ToString("N");
 		NetworkSetting.mServerUrl = Server.Url;
 		BillingSdk.Register();
 		Host.PrefsPath = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
 		Restart();
+	}
+
+	public void Dispose()
+	{
+		File.Delete(Host.PrefsPath);
 	}
 
 	// What a restart of the host does: the level loads anew and PlayerPrefs are read from their file.
@@ -101,6 +109,11 @@ public abstract class PlayTest
 	{
 		Click(Home + "Buttons/Run");
 		Wait(1f);
+		StartRunFromRoleChoice();
+	}
+
+	protected static void StartRunFromRoleChoice()
+	{
 		Click(RoleChoice + "Buttons/Next");
 		Wait(1f);
 		Click(CityChoice + "Levels/Level0");

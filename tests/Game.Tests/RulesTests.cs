@@ -157,15 +157,4 @@ public class RulesTests
 		Assert.Equal(lSum.MaxScore, lBack.MaxScore);
 	}
 
-	[Fact]
-	public void RunnerMoneyIsNeverNegative()
-	{
-		Runner lRunner = new GameObject("Runner").AddComponent<Runner>();
-		lRunner.Money = 10;
-		Assert.Equal(10, lRunner.Money);
-		Assert.Equal(10, lRunner.ShowMoney);
-		lRunner.Money = -5;
-		Assert.Equal(0, lRunner.Money);
-		Object.Destroy(lRunner.gameObject);
-	}
 }

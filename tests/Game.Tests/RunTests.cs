@@ -91,10 +91,12 @@ public class RunTests : PlayTest
 		Key(KeyCode.LeftArrow);
 		RunTo(27f);
 		Assert.True(ToolData.bXiChenQi);
+		Assert.Equal(7, PlayerFrontCollider.gold);
 		int lMoney = CommonSingeData.Money();
-		// The coins of the middle lane fly to the runner in the left lane.
+		// The 14 coins the magnet reaches fly to the runner in the left lane; each coin counts once.
 		RunTo(54f);
-		Assert.True(CommonSingeData.Money() > lMoney);
+		Assert.Equal(21, PlayerFrontCollider.gold);
+		Assert.Equal(lMoney + 14, CommonSingeData.Money());
 		RunTo(57f);
 		Assert.True(ToolData.bHuaBan);
 		Assert.Equal(2, TheRunner.RoundStatistics.Item[0] + TheRunner.RoundStatistics.Item[2]);
@@ -149,18 +151,21 @@ public class RunTests : PlayTest
 	}
 
 	[Fact]
-	public void PauseStopsTimeAndLeavesTheTotals()
+	public void PauseStopsTheRunUntilResumed()
 	{
 		StartRun();
 		RunTo(-20f);
-		Key(KeyCode.Space);
 		Click(RunScreen + "Buttons/pause");
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(Shown(RunScreen + "pasueView"));
-		Assert.Equal(0, CommonSingeData.GameStatistics.Jump);
-		float lX = TheRunner.transform.position.x;
+		int lScore = Statistics.nowScore;
 		Wait(1f);
-		Assert.Equal(lX, TheRunner.transform.position.x);
+		Assert.Equal(lScore, Statistics.nowScore);
+		Click(RunScreen + "pasueView/resume");
+		Assert.False(Shown(RunScreen + "pasueView"));
+		Assert.False(Shown(RunScreen + "Masks/zhezhao0"));
+		Wait(1f);
+		Assert.True(Statistics.nowScore > lScore);
 	}
 
 	[Fact]

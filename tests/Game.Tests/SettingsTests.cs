@@ -71,9 +71,7 @@ public class SettingsTests : PlayTest
 	public void ChangeNamePanelRenamesThroughTheServerAndCloses()
 	{
 		Click(Home + "Buttons/Set");
-		// Nothing in the game opens this panel; it is shown as the settings view would show it.
-		GameObject.Find(Home + "GameSetView").transform.Find("GameChangeNameView").gameObject.SetActive(true);
-		Wait(0.1f);
+		Click(Set + "ChangeName");
 		string lPanel = Set + "GameChangeNameView/";
 		Assert.Equal(CommonSingeData.mPlayer.NiceName, Text(lPanel + "RoleName"));
 		Find<UILabel>(lPanel + "RoleName").text = "长名字太长了";

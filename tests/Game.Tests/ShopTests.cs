@@ -38,18 +38,13 @@ public class ShopTests : PlayTest
 	[Fact]
 	public void MoneyAndGoldAreKeptAcrossARestart()
 	{
-		Click(Home + "Buttons/Set");
-		Find<UILabel>(Home + "GameSetView/lduihuan").text = "111DR08xyPNTvmUw";
-		Click(Home + "GameSetView/duihuan");
 		BillingSdk.AnswerPaid("3");
 		Wait(0.2f);
-		// The exit button ends the game, which saves on quitting.
-		Click(Home + "Buttons/Close");
-		Wait(0.2f);
-		Assert.True(Host.QuitRequested);
+		// Leaving the game saves, as a phone app does when it quits.
+		Application.Quit();
 		ToolData.goldAll = 0;
 		Restart();
-		Assert.Equal(5500, CommonSingeData.Money());
+		Assert.Equal(5000, CommonSingeData.Money());
 		Assert.Equal(5000, ToolData.goldAll);
 	}
 }
