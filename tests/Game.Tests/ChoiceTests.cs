@@ -89,12 +89,19 @@ public class ChoiceTests : PlayTest
 	}
 
 	[Fact]
-	public void CityScreenRankingAsksTheBoardAndItsTabSwitches()
+	public void CityScreenArrowsScrollAndItsRankingAsksTheBoardWhoseTabSwitches()
 	{
 		Click(Home + "Buttons/Run");
 		Wait(1f);
 		Click(RoleChoice + "Buttons/Next");
 		Wait(1f);
+		// The arrows scroll the cities by 165 down to -330, and back.
+		for (int i = 0; i < 3; i++) {
+			Click(CityChoice + "Buttons/moveleft");
+		}
+		Assert.Equal(-330f, GameObject.Find(CityChoice + "Levels").transform.localPosition.x);
+		Click(CityChoice + "Buttons/moveright");
+		Assert.Equal(-165f, GameObject.Find(CityChoice + "Levels").transform.localPosition.x);
 		Click(CityChoice + "Buttons/Ranking");
 		Wait(1.2f);
 		string lPanel = CityChoice + "GameRanking/";
