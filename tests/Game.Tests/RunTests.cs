@@ -183,4 +183,26 @@ public class RunTests : PlayTest
 		Wait(1.5f);
 		Assert.True(lControl.mTargetEulerAngles == lCamera.localEulerAngles);
 	}
+
+	[Fact]
+	public void ItemLinkedToATrainRidesWithIt()
+	{
+		StartRun();
+		// 北京's fourth section holds a train in the middle lane with an item linked beside it.
+		Key(KeyCode.LeftArrow);
+		RunTo(100f);
+		Key(KeyCode.RightArrow);
+		RunTo(120f);
+		Key(KeyCode.Space);
+		RunTo(150f);
+		GameObject[] lLaid = PathFactory.GetInstance().mCacheObject.Cast<GameObject>().ToArray();
+		Transform lTrain = lLaid.Single(o => o.name.StartsWith("Brick11") && o.activeSelf).transform;
+		Transform lItem = lLaid.Where(o => o.GetComponent<AbsLinkObject>() != null && o.activeSelf)
+			.OrderBy(o => Mathf.Abs(o.transform.position.x - lTrain.position.x)).First().transform;
+		float lX = lTrain.position.x;
+		Wait(0.3f);
+		Assert.True(lTrain.position.x < lX - 2f);
+		Assert.Equal(lTrain.position.x, lItem.position.x, 0);
+		Assert.Equal(-1.5f, lItem.position.z - lTrain.position.z, 1);
+	}
 }
