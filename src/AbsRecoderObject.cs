@@ -26,12 +26,14 @@ public abstract class AbsRecoderObject : MonoBehaviour
 	}
 
 	/// <summary>
-	/// aData is not stored here; playback reads mRecoder, so that list must already be filled.
+	/// aData is not stored here; playback reads mRecoder from its start, so that list must already
+	/// be filled.
 	/// </summary>
 	public void Replay (RecoderData[] aData)
 	{
 		mIsReplay = true;
 		mFixedFrameCount = 0L;
+		mCurrRecoder = 0;
 	}
 
 	public void Recoder ()

@@ -81,7 +81,9 @@ public class Around : MonoBehaviour
 			Key_move = 1;
 			Invoke ("stopGold", 0.8f);
 			Invoke ("stopGoldDes", 4.1f);
-		} else if (collision.gameObject.name == "PlayerFrontCollider" || collision.gameObject.name == "Runner" || collision.gameObject.name == "XiChenJump") {
+		} else if (Key_move == 0 && (collision.gameObject.name == "PlayerFrontCollider" || collision.gameObject.name == "Runner" || collision.gameObject.name == "XiChenJump")) {
+			// A coin the magnet already counted (Key_move 1) is not counted again when it reaches
+			// the runner.
 			Key_move = 0;
 			CoinTeXiao.SetActive (true);
 			CoinRender.SetActive (false);

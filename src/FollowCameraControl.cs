@@ -148,7 +148,7 @@ public class FollowCameraControl : MonoBehaviour
                     if(ToolData.bTanTiaoXie)
                     {
                         transform.position = new Vector3(target.position.x - mTargetDis.x
-                                              , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampAngleV.y, 0.3f)
+                                              , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampYV.y, 0.3f)
                                               , target.position.z - mTargetDis.z);
                     }
                     else
@@ -192,7 +192,7 @@ public class FollowCameraControl : MonoBehaviour
                         if (ToolData.bTanTiaoXie)
                         {
                             transform.position = new Vector3(target.position.x - mTargetDis.x
-                                                  , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampAngleV.y, 0.3f)
+                                                  , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampYV.y, 0.3f)
                                                   , tempZhong);
                         }
                         else
@@ -224,7 +224,7 @@ public class FollowCameraControl : MonoBehaviour
                         if (ToolData.bTanTiaoXie)
                         {
                             transform.position = new Vector3(target.position.x - mTargetDis.x
-                                                  , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampAngleV.y, 0.3f)
+                                                  , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampYV.y, 0.3f)
                                                   , this.transform.position.z);
                         }
                         else
@@ -269,7 +269,7 @@ public class FollowCameraControl : MonoBehaviour
                         if (ToolData.bTanTiaoXie)
                         {
                             transform.position = new Vector3(target.position.x - mTargetDis.x
-                                                      , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampAngleV.y, 0.3f)
+                                                      , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampYV.y, 0.3f)
                                                       , -tempZhong);
                         }
                         else
@@ -304,7 +304,7 @@ public class FollowCameraControl : MonoBehaviour
                         if (ToolData.bTanTiaoXie)
                         {
                             transform.position = new Vector3(target.position.x - mTargetDis.x
-                                                  , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampAngleV.y, 0.3f)
+                                                  , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampYV.y, 0.3f)
                                                   , this.transform.position.z);
                         }
                         else
@@ -346,7 +346,7 @@ public class FollowCameraControl : MonoBehaviour
                     if (ToolData.bTanTiaoXie)
                     {
                         transform.position = new Vector3(target.position.x - mTargetDis.x
-                                              , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampAngleV.y, 0.3f)
+                                              , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampYV.y, 0.3f)
                                               , tempZuo);
                     }
                     else
@@ -382,7 +382,7 @@ public class FollowCameraControl : MonoBehaviour
                     if (ToolData.bTanTiaoXie)
                     {
                         transform.position = new Vector3(target.position.x - mTargetDis.x
-                                                 , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampAngleV.y, 0.3f)
+                                                 , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampYV.y, 0.3f)
                                                  , this.transform.position.z);
                     }
                     else
@@ -423,7 +423,7 @@ public class FollowCameraControl : MonoBehaviour
                     if (ToolData.bTanTiaoXie)
                     {
                         transform.position = new Vector3(target.position.x - mTargetDis.x
-                                              , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampAngleV.y, 0.3f)
+                                              , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampYV.y, 0.3f)
                                               , tempYou);
                     }
                     else
@@ -459,7 +459,7 @@ public class FollowCameraControl : MonoBehaviour
                     if (ToolData.bTanTiaoXie)
                     {
                         transform.position = new Vector3(target.position.x - mTargetDis.x
-                                               , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampAngleV.y, 0.3f)
+                                               , Mathf.SmoothDamp(this.transform.position.y, target.position.y - TanTiaoDif, ref mCameraDampYV.y, 0.3f)
                                                , this.transform.position.z);
                     }
                     else

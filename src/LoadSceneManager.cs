@@ -144,6 +144,7 @@ public class LoadSceneManager: MonoBehaviour
 	
 	public IEnumerator AsyncChangeScene ()
 	{
+		iStartedLoad = false;
 		// Waiting until the end of the frame lets the transition or load view draw once before
 		// loading starts.
 		yield return new WaitForEndOfFrame ();
@@ -154,8 +155,7 @@ public class LoadSceneManager: MonoBehaviour
 			yield return true;
 		}
 		
-		iStartedLoad = false;
-		if (mUILoad != null && mUILoad.mVS == AbsView.ViewState.Open) {
+		if (mUILoad != null && (mUILoad.mVS == AbsView.ViewState.Open || mUILoad.mVS == AbsView.ViewState.Recover)) {
 			mUILoad.ToClose ();
 		}
 		if (mGUILoad != null) {

@@ -83,7 +83,7 @@ public class MissionTemplate:AbsJsonObject
         {
             for(int i = 0; i < subR.Length; i++)
             {
-                if (!subR[i].IsFinished(aS))
+                if (subR[i] != null && !subR[i].IsFinished(aS))
                 {
                     return false;
                 }

@@ -36,7 +36,7 @@ public class ObjectContentTag : AbsJsonObject {
     /// <summary>
     /// Input that is not a JSON object leaves every field at its default.
     /// </summary>
-    public virtual void ReadJson(LitJson.JsonData aData)
+    public override void ReadJson(LitJson.JsonData aData)
     {
         if (!IsObject(aData))
         {

@@ -142,10 +142,15 @@ public class PathData : AbsJsonObject
 	
 	/// <summary>
 	/// Returns the next section ID; -1 means the last base is reached on a path with a positive
-	/// length, i.e. the path is finished. Call Reset first so the first call starts at base 0.
+	/// length, i.e. the path is finished, or that the path has no base. Call Reset first so the
+	/// first call starts at base 0.
 	/// </summary>
 	public int NextSection(float aCurrPos, int aRandomSeed)
 	{
+		if(mBase.Length == 0)
+		{
+			return -1;
+		}
 		if(mBaseStart)
 		{
 			if(mCurrBase < 0)

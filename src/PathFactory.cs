@@ -210,8 +210,8 @@ public class PathFactory : AbsJsonObject
 	}
 
 	/// <summary>
-	/// Walks backwards so RemoveAt does not skip entries. Any exception ends this sweep, and the
-	/// remaining objects wait for the next call.
+	/// Walks backwards so RemoveAt does not skip entries. An entry that throws is skipped, and the
+	/// sweep goes on with the rest.
 	/// </summary>
 	public void UpdateCachePathObject(Vector3 aCurrPoint)
 	{
@@ -230,7 +230,7 @@ public class PathFactory : AbsJsonObject
 				}
 				catch (Exception)
 				{
-					break;
+					continue;
 				}
 			}
 		}
@@ -356,17 +356,17 @@ public class PathFactory : AbsJsonObject
 		else if (this.mCurrDir == 1)
 		{
 			this.mCacheDis = -this.mCacheEndPoint.x;
-			this.mCacheEndPoint = this.mOriginPos - new Vector3(aTemp, 0, 0);
+			this.mCacheEndPoint = this.mCacheEndPoint - new Vector3(aTemp, 0, 0);
 		}
 		else if (this.mCurrDir == 2)
 		{
 			this.mCacheDis = this.mCacheEndPoint.z;
-			this.mCacheEndPoint = this.mOriginPos + new Vector3(0, 0, aTemp);
+			this.mCacheEndPoint = this.mCacheEndPoint + new Vector3(0, 0, aTemp);
 		}
 		else
 		{
 			this.mCacheDis = -this.mCacheEndPoint.z;
-			this.mCacheEndPoint = this.mOriginPos - new Vector3(0, 0, aTemp);								
+			this.mCacheEndPoint = this.mCacheEndPoint - new Vector3(0, 0, aTemp);								
 		}
 	}
 	/// <summary>

@@ -133,7 +133,7 @@ public class PlayerFrontCollider : MonoBehaviour
 
 	public	void deactivateCollider ()
 	{
-		collider.enabled = true;
+		collider.enabled = false;
 	}
 
 	void tedxiaofla ()

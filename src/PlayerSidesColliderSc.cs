@@ -54,6 +54,6 @@ public class PlayerSidesColliderSc : UnityEngine.MonoBehaviour {
 
 	public void deactivateCollider ()
 	{
-		collider.enabled = true;
+		collider.enabled = false;
 	}
 }

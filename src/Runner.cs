@@ -186,7 +186,7 @@ public class Runner : AbsRecoderObject
 		ToolData.bTanTiaoXie = false;
 		ToolData.bHuaBan = false;
 		ToolData.iTanTiaoXieTime = ToolData.BaseTanTiaoXieTime [ToolData.BaseJumpDoubleLevel];
-		ToolData.iHuaBanTime = ToolData.BaseFeiXingTime [ToolData.BaseHuaBanLevel];
+		ToolData.iHuaBanTime = ToolData.BaseHuaBanTime [ToolData.BaseHuaBanLevel];
 		ToolData.bFeiXing = false;
 		ToolData.iFeiXingTime = ToolData.BaseFeiXingTime [ToolData.BaseFeiXingLevel];
 		ToolData.bDouble = false;
@@ -639,6 +639,9 @@ public class Runner : AbsRecoderObject
 			iFallGroudTime = 0;
 			bStart = true;
 			iLiangQiang = 0;
+			// A crash switched the colliders off; each run starts with them on, as a revive does.
+			tFrontCollider.collider.enabled = true;
+			tSidesCollider.collider.enabled = true;
 			RoundStatistics = new Statistics ();
 			MissionId = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics, RoundStatistics);
 			
@@ -2239,6 +2242,10 @@ public class Runner : AbsRecoderObject
 		ToolData.iHuaBanTime = 0;
 		ToolData.bFeiXing = false;
 		ToolData.iFeiXingTime = 0;
+		// A doubler still running at the crash gives its doubling back, as when it runs out.
+		if (ToolData.bDouble) {
+			Statistics.nowDoubleNum /= 2;
+		}
 		ToolData.bDouble = false;
 		ToolData.iDoubleTime = 0;
 		ToolData.bXiChenQi = false;

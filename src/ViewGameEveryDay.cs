@@ -44,11 +44,10 @@ public class ViewGameEveryDay : MonoBehaviour {
     }
     // Update is called once per frame
     void Update () {
-        // Counts down to local midnight; at 10:15:20 this shows 13, 45, 40, and at second 0 or
-        // minute 0 it shows 60 rather than 0.
+        // Counts down to local midnight; at 10:15:20 this shows 13, 44, 39.
         shi.text = (23 - System.DateTime.Now.Hour).ToString();
-        fen.text = (60 - System.DateTime.Now.Minute).ToString();
-        miao.text = (60 - System.DateTime.Now.Second).ToString();
+        fen.text = (59 - System.DateTime.Now.Minute).ToString();
+        miao.text = (59 - System.DateTime.Now.Second).ToString();
     }
     private void CloseButonClick(GameObject Close)
     {

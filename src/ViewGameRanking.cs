@@ -54,11 +54,11 @@ public class ViewGameRanking : MonoBehaviour {
     void Update()
     {
         // With Sunday as 0, Saturday counts down to 0 days; the hour, minute and second labels
-        // work like the daily countdown and show 60 at 0.
+        // work like the daily countdown.
         labelt.text = (6 - (int)DateTime.Now.DayOfWeek).ToString();
         labels.text = (23 - DateTime.Now.Hour).ToString();
-        labelf.text = (60 - DateTime.Now.Minute).ToString();
-        labelm.text = (60 - DateTime.Now.Second).ToString();
+        labelf.text = (59 - DateTime.Now.Minute).ToString();
+        labelm.text = (59 - DateTime.Now.Second).ToString();
     }
     void OnEnable()
     {
@@ -69,11 +69,13 @@ public class ViewGameRanking : MonoBehaviour {
     }
     void Gengx()
     {
-        // Clears the 25 board rows first so a shorter list leaves no old names behind.
+        // Clears the 25 rows of both boards first so a shorter list leaves no old names behind.
         for (int i = 0; i < 25; i++)
         {
             Name_j[i].text = "待定";
             Score_j[i].text = "0";
+            Name_z[i].text = "待定";
+            Score_z[i].text = "0";
         }
         print(GameController.GetInstance().rank.Length);
         // The last rank entry holds the player's own name, score and position.

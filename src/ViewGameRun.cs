@@ -42,10 +42,10 @@ public class ViewGameRun : AbsView {
         flags[4] = PlayerFrontCollider.flagFxq;
         curTimes = new float[5];
         allTimes = new float[5];
-        allTimes[0] = (float)ToolData.iHuaBanTime;
-        allTimes[1] = (float)ToolData.iTanTiaoXieTime;
-        allTimes[2] = (float)ToolData.iTanTiaoXieTime;
-        allTimes[3] = (float)ToolData.iXiChenQiTime;
+        allTimes[0] = (float)ToolData.iTanTiaoXieTime;
+        allTimes[1] = (float)ToolData.iDoubleTime;
+        allTimes[2] = (float)ToolData.iXiChenQiTime;
+        allTimes[3] = (float)ToolData.iHuaBanTime;
         allTimes[4] = (float)ToolData.iFeiXingTime;
         picName = new string[5];
         picName[0] = "ui_dj_1";

@@ -83,6 +83,13 @@ public class ChoiceTests : PlayTest
 		Assert.Equal("高手", Text(lPanel + "show2/Row0/Name"));
 		Assert.Equal("900", Text(lPanel + "show2/Row0/Score"));
 		Assert.False(Shown(lPanel + "xialakuang"));
+		// A city with a shorter board leaves no old row on either board.
+		Click(lPanel + "xiala");
+		Click(lPanel + "xialakuang/City5");
+		Wait(1.2f);
+		ViewGameRanking lRanking = Find<ViewGameRanking>(RoleChoice + "GameRanking");
+		Assert.Equal("待定", lRanking.Name_j[1].text);
+		Assert.Equal("待定", lRanking.Name_z[1].text);
 		Click(lPanel + "Close");
 		Wait(0.5f);
 		Assert.False(Shown(lPanel));

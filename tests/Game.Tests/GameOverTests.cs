@@ -8,6 +8,9 @@ public class GameOverTests : PlayTest
 	public void ReviveIsNotPaidUntilTheSdkItselfAnswersPaid()
 	{
 		StartRun();
+		RunTo(45f);
+		TheRunner.Double();
+		Assert.Equal(2, Statistics.nowDoubleNum);
 		RunToDeath();
 		Wait(0.3f);
 		Click(RunScreen + "GameOverView/goon");
@@ -18,6 +21,9 @@ public class GameOverTests : PlayTest
 		Wait(0.2f);
 		Assert.NotEqual(Runner.RunnerState.Death, TheRunner.iState);
 		Assert.True(TheRunner.bStart);
+		// The doubler that ran at the crash is over, and the colliders are back on.
+		Assert.Equal(1, Statistics.nowDoubleNum);
+		Assert.True(Find<BoxCollider>("PlayerFrontCollider").enabled);
 		float lX = TheRunner.transform.position.x;
 		Wait(2f);
 		Assert.False(Shown(RunScreen + "GameOverView"));
@@ -94,6 +100,12 @@ public class GameOverTests : PlayTest
 		Assert.False(Shown(RunScreen + "GameBoxView"));
 		Assert.Equal(PlayerFrontCollider.gold.ToString(), Text(RunScreen + "GameEndView/gold"));
 		Assert.Equal(lGoldAll + PlayerFrontCollider.gold, ToolData.goldAll);
+		// The next run collects coins again: the crash's colliders are back on.
+		Click(RunScreen + "GameEndView/agin");
+		Wait(1f);
+		StartRunFromRoleChoice();
+		RunTo(20f);
+		Assert.True(PlayerFrontCollider.gold > 0);
 	}
 
 	[Fact]

@@ -40,6 +40,20 @@ public class RulesTests
 		Assert.Equal(50f, Requirement("{\"type\":\"score\",\"requirement\":\">=\",\"count\":350}").Progress(lS));
 	}
 
+	[Fact]
+	public void MissionAndPrizeTemplatesPassOverASubRequirementThatIsNoObject()
+	{
+		JsonData lData = JsonSimpleMapper.ToObject("{\"id\":1,\"mainR\":{\"type\":\"score\",\"requirement\":\">=\",\"count\":100},\"subR\":[1,{\"type\":\"score\",\"requirement\":\">=\",\"count\":200}]}");
+		MissionTemplate lMission = new MissionTemplate();
+		lMission.ReadJson(lData);
+		Assert.True(lMission.IsFinished(Stats(300, 300)));
+		Assert.False(lMission.IsFinished(Stats(150, 150)));
+		PrizeTemplate lPrize = new PrizeTemplate();
+		lPrize.ReadJson(lData);
+		Assert.True(lPrize.IsFinished(Stats(300, 300)));
+		Assert.False(lPrize.IsFinished(Stats(150, 150)));
+	}
+
 	static PathData Path(string aJson)
 	{
 		PathData lP = new PathData();

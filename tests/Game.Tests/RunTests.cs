@@ -93,10 +93,14 @@ public class RunTests : PlayTest
 		Assert.True(ToolData.bXiChenQi);
 		Assert.Equal(7, PlayerFrontCollider.gold);
 		int lMoney = CommonSingeData.Money();
+		// One more coin ahead in the runner's own line flies into its front collider.
+		PathObject lCoin = new PathObject();
+		lCoin.Species = "Gold";
+		PathFactory.GetInstance().SpawnPoolObject(lCoin).transform.position = TheRunner.transform.position + new Vector3(7f, 0.3f, 0f);
 		// The 14 coins the magnet reaches fly to the runner in the left lane; each coin counts once.
 		RunTo(54f);
-		Assert.Equal(21, PlayerFrontCollider.gold);
-		Assert.Equal(lMoney + 14, CommonSingeData.Money());
+		Assert.Equal(22, PlayerFrontCollider.gold);
+		Assert.Equal(lMoney + 15, CommonSingeData.Money());
 		RunTo(57f);
 		Assert.True(ToolData.bHuaBan);
 		Assert.Equal(2, TheRunner.RoundStatistics.Item[0] + TheRunner.RoundStatistics.Item[2]);
@@ -113,6 +117,9 @@ public class RunTests : PlayTest
 		// All gold gets the run's gold on the end screen, not before.
 		Assert.Equal(0, ToolData.goldAll);
 		RunToDeath();
+		// The crash switches the runner's colliders off, so nothing hits the dead runner again.
+		Assert.False(Find<BoxCollider>("PlayerFrontCollider").enabled);
+		Assert.False(Find<BoxCollider>("PlayerSidesCollider").enabled);
 		Wait(0.2f);
 		Assert.True(Shown(RunScreen + "GameOverView"));
 		Assert.True(Shown(RunScreen + "Masks/zhezhao1"));
@@ -130,7 +137,14 @@ public class RunTests : PlayTest
 		Vector3 lAt = TheRunner.transform.position;
 		lWall.transform.position = new Vector3(lAt.x + 1f, 0f, 1.5f);
 		Key(KeyCode.LeftArrow);
+		for (int i = 0; i < 15 && TheRunner.iLiangQiang == 0; i++) {
+			Host.Frame(1f / 30f);
+		}
+		// The hit switches both colliders off for 0.2 s, so one contact counts once.
+		Assert.False(Find<BoxCollider>("PlayerSidesCollider").enabled);
+		Assert.False(Find<BoxCollider>("PlayerFrontCollider").enabled);
 		Wait(0.5f);
+		Assert.True(Find<BoxCollider>("PlayerSidesCollider").enabled);
 		Assert.Equal(1, TheRunner.iLiangQiang);
 		Assert.Equal(0f, TheRunner.transform.position.z, 1);
 		Assert.Equal(Runner.RunnerState.Run, TheRunner.iState);

@@ -79,5 +79,9 @@ public class SceneTests : PlayTest
 		Assert.Equal(new[] { 1 }, lRecorded.Played);
 		Wait(0.2f);
 		Assert.Equal(new[] { 1, 2, 3 }, lRecorded.Played);
+		// A second replay plays the recording again from its start.
+		lRecorded.Replay(null);
+		Wait(0.3f);
+		Assert.Equal(new[] { 1, 2, 3, 1, 2, 3 }, lRecorded.Played);
 	}
 }
