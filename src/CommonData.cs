@@ -55,7 +55,7 @@ public class CommonData
 	static JsonData Parse(string aText) {
 		if (string.IsNullOrEmpty(aText)) {return null;}
 		try {
-			return JsonSimpleMapper.ToObject(aText);
+			return JsonMapper.ToObject(aText);
 		} catch (System.Exception) {
 			return null;
 		}

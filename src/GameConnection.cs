@@ -56,7 +56,7 @@ public class GameConnection : MonoBehaviour
 		BasePacket packet = (iFactory ?? GamePacketsFactory.CreateF ()).CreatePacket (aType);
 		string failure = null;
 		try {
-			JsonData data = JsonSimpleMapper.ToObject (www.text);
+			JsonData data = JsonMapper.ToObject (www.text);
 			if (AbsJsonObject.IsObject (data)) {
 				packet.ReadJson (data);
 			} else {

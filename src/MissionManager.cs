@@ -85,7 +85,7 @@ public class MissionManager : AbsJsonObject
 	static T[] ReadList<T>(string aPath, string aKey) where T : AbsJsonObject, new() {
 		string lText = ResourceManager.getInstance().LoadText(aPath, ResourceManager.ResourceLocation.Resource);
 		if (lText == null) {return new T[0];}
-		JsonData lData = JsonSimpleMapper.ToObject(lText)[aKey];
+		JsonData lData = JsonMapper.ToObject(lText)[aKey];
 		if (lData == null || !lData.IsArray) {return new T[0];}
 		T[] lList = new T[lData.Count];
 		for (int aI=0;aI<lList.Length;aI++) {

@@ -114,7 +114,7 @@ public class PathFactory : AbsJsonObject
 		this.mCacheTransform = new GameObject("PathCache");
 		
 		string jsonpath = ResourceManager.getInstance().LoadText(path, ResourceManager.ResourceLocation.Resource);
-		LitJson.JsonData jsonData = LitJson.JsonSimpleMapper.ToObject (jsonpath);
+		LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject (jsonpath);
 		this.ReadJson(jsonData);
 		
 		GameObject aPrefab = ResourceManager.getInstance().LoadPrefab("Prefab/Path/PathObjectPool", ResourceManager.ResourceLocation.Resource);

@@ -112,7 +112,7 @@ public class GameOverTests : PlayTest
 	public void CrashOnTheMotorcycleCostsOnlyTheMotorcycle()
 	{
 		// Four missions done, saved before a restart: the multiplier steps to two.
-		CommonSingeData.GetMyMissionManager().ReadJson(LitJson.JsonSimpleMapper.ToObject("{\"done\": 4, \"next\": 7, \"slot\": [4, 5, 6]}"));
+		CommonSingeData.GetMyMissionManager().ReadJson(LitJson.JsonMapper.ToObject("{\"done\": 4, \"next\": 7, \"slot\": [4, 5, 6]}"));
 		CommonData.Save(true);
 		Restart();
 		StartRun();

@@ -98,7 +98,7 @@ public abstract class PlayTest : IDisposable
 	{
 		using (System.Net.Http.HttpClient lClient = new System.Net.Http.HttpClient()) {
 			string lLogin = lClient.GetStringAsync(Server.Url + "?type=2&a0=" + Guid.NewGuid().ToString("N")).Result;
-			string lId = (string)LitJson.JsonSimpleMapper.ToObject(lLogin)["id"].ToString();
+			string lId = (string)LitJson.JsonMapper.ToObject(lLogin)["id"].ToString();
 			lClient.GetStringAsync(Server.Url + "?type=3&a0=" + lId + "&a1=" + Uri.EscapeDataString(aName)).Wait();
 			lClient.GetStringAsync(Server.Url + "?type=4&a0=" + lId + "&a1=" + aScore + "&a2=0&a3=" + aCity).Wait();
 		}

@@ -19,7 +19,7 @@ public class RulesTests
 	static MissionRequirement Requirement(string aJson)
 	{
 		MissionRequirement lR = new MissionRequirement();
-		lR.ReadJson(JsonSimpleMapper.ToObject(aJson));
+		lR.ReadJson(JsonMapper.ToObject(aJson));
 		return lR;
 	}
 
@@ -43,7 +43,7 @@ public class RulesTests
 	[Fact]
 	public void MissionAndPrizeTemplatesPassOverASubRequirementThatIsNoObject()
 	{
-		JsonData lData = JsonSimpleMapper.ToObject("{\"id\":1,\"mainR\":{\"type\":\"score\",\"requirement\":\">=\",\"count\":100},\"subR\":[1,{\"type\":\"score\",\"requirement\":\">=\",\"count\":200}]}");
+		JsonData lData = JsonMapper.ToObject("{\"id\":1,\"mainR\":{\"type\":\"score\",\"requirement\":\">=\",\"count\":100},\"subR\":[1,{\"type\":\"score\",\"requirement\":\">=\",\"count\":200}]}");
 		MissionTemplate lMission = new MissionTemplate();
 		lMission.ReadJson(lData);
 		Assert.True(lMission.IsFinished(Stats(300, 300)));
@@ -57,7 +57,7 @@ public class RulesTests
 	static PathData Path(string aJson)
 	{
 		PathData lP = new PathData();
-		lP.ReadJson(JsonSimpleMapper.ToObject(aJson));
+		lP.ReadJson(JsonMapper.ToObject(aJson));
 		lP.Reset();
 		return lP;
 	}
@@ -122,7 +122,7 @@ public class RulesTests
 	static Shop NewShop()
 	{
 		Shop lShop = new Shop();
-		lShop.ReadJson(JsonSimpleMapper.ToObject("{\"exchange\":[{\"id\":1}],\"items\":[{\"id\":1,\"price\":100,\"content\":[{\"type\":2,\"count\":5}]},{\"id\":2,\"price\":10,\"cash\":true}],\"pack\":[{\"id\":3,\"price\":6,\"fee\":true,\"content\":[{\"type\":1,\"count\":1000}]}],\"charge\":[{\"id\":4,\"price\":1}],\"hide\":[{\"id\":5,\"price\":0}]}"));
+		lShop.ReadJson(JsonMapper.ToObject("{\"exchange\":[{\"id\":1}],\"items\":[{\"id\":1,\"price\":100,\"content\":[{\"type\":2,\"count\":5}]},{\"id\":2,\"price\":10,\"cash\":true}],\"pack\":[{\"id\":3,\"price\":6,\"fee\":true,\"content\":[{\"type\":1,\"count\":1000}]}],\"charge\":[{\"id\":4,\"price\":1}],\"hide\":[{\"id\":5,\"price\":0}]}"));
 		return lShop;
 	}
 
@@ -165,7 +165,7 @@ public class RulesTests
 		Assert.Null((lA + lB).Item);
 		// What the totals save, their own ReadJson reads back.
 		Statistics lBack = new Statistics();
-		lBack.ReadJson(JsonSimpleMapper.ToObject(lSum.GetJsonBody()));
+		lBack.ReadJson(JsonMapper.ToObject(lSum.GetJsonBody()));
 		Assert.Equal(lSum.Jump, lBack.Jump);
 		Assert.Equal(lSum.Item, lBack.Item);
 		Assert.Equal(lSum.MaxScore, lBack.MaxScore);

@@ -1,9 +1,9 @@
-// Json library stand-in: JsonSimpleMapper, which turns JSON text into a JsonData tree (parsed with System.Text.Json).
+// Json library stand-in: JsonMapper, which turns JSON text into a JsonData tree (parsed with System.Text.Json).
 using System.Text.Json;
 
 namespace LitJson
 {
-	public static class JsonSimpleMapper
+	public static class JsonMapper
 	{
 		static readonly JsonDocumentOptions Options = new JsonDocumentOptions
 		{
