@@ -1469,7 +1469,7 @@ public class Runner : AbsRecoderObject
 					Invoke ("stopJumpFire", 0.3F);
 
 					iFallGroudTime -= Time.fixedDeltaTime;
-					// JumpFallOverHigh is set to -100 right away, so the hold at line 1371 applies
+					// JumpFallOverHigh is set to -100 right away, so the hold below applies
 					// only while it stays above -99.
 					JumpFallOverHigh = this.transform.position.y;
 					JumpFallOverHigh = -100;
@@ -1802,22 +1802,22 @@ public class Runner : AbsRecoderObject
 		// Two rays are cast forward from points just inside the top and bottom of Range. The small
 		// 0.1 insets keep the rays inside the body's height, and the extra 0.1 of length reaches
 		// slightly past its front face.
-		RaycastHit lh = Collide(new Vector3(0, Range.y / 2F - 0.1F, 0), lfwd, Range.x / 2F + 0.1F);
+		RaycastHit lUpperHit = Collide(new Vector3(0, Range.y / 2F - 0.1F, 0), lfwd, Range.x / 2F + 0.1F);
 
-		RaycastHit rh = Collide(new Vector3(0, -(Range.y / 2F - 0.1F), 0), lfwd, Range.x / 2F + 0.1F);
+		RaycastHit lLowerHit = Collide(new Vector3(0, -(Range.y / 2F - 0.1F), 0), lfwd, Range.x / 2F + 0.1F);
 
 		// When both rays hit, or only the lower one does, the lower hit is returned. The upper hit
 		// is used only when nothing is in front at foot level.
-		if(lh.collider == rh.collider && lh.collider!=null)
+		if(lUpperHit.collider == lLowerHit.collider && lUpperHit.collider!=null)
 		{
-			return rh;
+			return lLowerHit;
 		}
 
-		if (rh.collider != null) {
-			return rh;
+		if (lLowerHit.collider != null) {
+			return lLowerHit;
 		}
 	
-		return lh;
+		return lUpperHit;
 	}
 
 	/// <summary>
@@ -1856,11 +1856,11 @@ public class Runner : AbsRecoderObject
 		} else if (other.tag == ConstData.GAME_TAG_BRICK)
 		{
 			Vector3 lPoint = other.ClosestPointOnBounds(this.transform.position);
-			Vector3 point2 = this.collider.ClosestPointOnBounds(lPoint);
+			Vector3 lContactPoint = this.collider.ClosestPointOnBounds(lPoint);
 			
 			
-			Vector3 p1 = transform.InverseTransformPoint(other.transform.position);
-			Vector3 p2 = transform.InverseTransformPoint(point2);
+			Vector3 lLocalBrick = transform.InverseTransformPoint(other.transform.position);
+			Vector3 lLocalContact = transform.InverseTransformPoint(lContactPoint);
 		}
 	}
 
@@ -1990,9 +1990,9 @@ public class Runner : AbsRecoderObject
 
 	public void PauseGame ()
 	{
-		int[] NN = MissionId = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics + RoundStatistics, RoundStatistics);
-		for (int s=0; s<NN.Length; s++) {
-					print ("aa " + NN [s]);
+		MissionId = CommonSingeData.GetMyMissionManager ().RefreshMission (CommonSingeData.GameStatistics + RoundStatistics, RoundStatistics);
+		for (int s=0; s<MissionId.Length; s++) {
+					print ("aa " + MissionId [s]);
 		}
 	}
 
