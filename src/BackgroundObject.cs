@@ -42,9 +42,9 @@ public class BackgroundObject : MonoBehaviour
 		}
 	}
 
-	public void SetTarget (GameObject aT, Vector3 aPos)
+	public void SetTarget (GameObject aTarget, Vector3 aPos)
 	{
-		Target = aT;
+		Target = aTarget;
 		if (Target != null) {
 			TOriPos = Target.transform.position;
 		}

@@ -113,8 +113,8 @@ public class PathFactory : AbsJsonObject
 		this.mGoldMap = new Hashtable();
 		this.mCacheTransform = new GameObject("PathCache");
 		
-		string jsonpath = ResourceManager.getInstance().LoadText(path, ResourceManager.ResourceLocation.Resource);
-		LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject (jsonpath);
+		string jsonText = ResourceManager.getInstance().LoadText(path, ResourceManager.ResourceLocation.Resource);
+		LitJson.JsonData jsonData = LitJson.JsonMapper.ToObject (jsonText);
 		this.ReadJson(jsonData);
 		
 		GameObject aPrefab = ResourceManager.getInstance().LoadPrefab("Prefab/Path/PathObjectPool", ResourceManager.ResourceLocation.Resource);
@@ -273,11 +273,11 @@ public class PathFactory : AbsJsonObject
 		}
 	}
 
-	public int iCoun1 = 0;
-	public bool ifCreate1 = false;
-	public int iCoun2 = 0;
-	public bool ifCreate2 = false;
-	PathSection tPSTemp;
+	public int iBrickCount = 0;
+	public bool ifCreateBrick = false;
+	public int iItemCount = 0;
+	public bool ifCreateItem = false;
+	PathSection tQueuedSection;
 
 	public static GameObject oldpool;
 	/// <summary>
@@ -286,24 +286,24 @@ public class PathFactory : AbsJsonObject
 	/// </summary>
 	public void UpdateCachePathAgain(float aCurrDis)
 	{
-		if(this.ifCreate1&&this.tPSTemp!=null){
-			if(this.iCoun1<this.tPSTemp.mBrick.Length){
-				this.iCoun1++;
-				this.SetPathObject(this.tPSTemp.mBrick[this.iCoun1-1], this.mCacheTransform.transform);
+		if(this.ifCreateBrick&&this.tQueuedSection!=null){
+			if(this.iBrickCount<this.tQueuedSection.mBrick.Length){
+				this.iBrickCount++;
+				this.SetPathObject(this.tQueuedSection.mBrick[this.iBrickCount-1], this.mCacheTransform.transform);
 			}
 			else{
-				this.ifCreate1 = false;
-				this.iCoun1 = 0;
+				this.ifCreateBrick = false;
+				this.iBrickCount = 0;
 			}
 		}
-		if(this.ifCreate2&&this.tPSTemp!=null){
-			if (this.tPSTemp.mItem != null) {
-				if (this.iCoun2 < this.tPSTemp.mItem.Length) {
-					this.iCoun2++;
-					this.SetPathObject (this.tPSTemp.mItem [this.iCoun2 - 1], this.mCacheTransform.transform);
+		if(this.ifCreateItem&&this.tQueuedSection!=null){
+			if (this.tQueuedSection.mItem != null) {
+				if (this.iItemCount < this.tQueuedSection.mItem.Length) {
+					this.iItemCount++;
+					this.SetPathObject (this.tQueuedSection.mItem [this.iItemCount - 1], this.mCacheTransform.transform);
 				} else {
-					this.ifCreate2 = false;
-					this.iCoun2 = 0;
+					this.ifCreateItem = false;
+					this.iItemCount = 0;
 				}
 			}
 		}
@@ -314,14 +314,14 @@ public class PathFactory : AbsJsonObject
 	/// </summary>
 	public void UpdateCachePathGold(float aCurrDis)
 	{
-		if(this.ifCreate1&&this.tPSTemp!=null){
-			if(this.iCoun1<this.tPSTemp.mBrick.Length){
-				this.iCoun1++;
-				this.SetPathObject(this.tPSTemp.mBrick[this.iCoun1-1], this.mCacheTransform.transform);
+		if(this.ifCreateBrick&&this.tQueuedSection!=null){
+			if(this.iBrickCount<this.tQueuedSection.mBrick.Length){
+				this.iBrickCount++;
+				this.SetPathObject(this.tQueuedSection.mBrick[this.iBrickCount-1], this.mCacheTransform.transform);
 			}
 			else{
-				this.ifCreate1 = false;
-				this.iCoun1 = 0;
+				this.ifCreateBrick = false;
+				this.iBrickCount = 0;
 			}
 		}
 	}
@@ -346,27 +346,27 @@ public class PathFactory : AbsJsonObject
 	/// </summary>
 	public void SetPathSection(int aSectionID) 
 	{
-		float aTemp = this.SetPathSection(aSectionID, this.mCacheEndPoint);
+		float aLength = this.SetPathSection(aSectionID, this.mCacheEndPoint);
 		
 		if (this.mCurrDir == 0)
 		{
 			this.mCacheDis = this.mCacheEndPoint.x;
-			this.mCacheEndPoint = this.mCacheEndPoint + new Vector3(aTemp, 0, 0);
+			this.mCacheEndPoint = this.mCacheEndPoint + new Vector3(aLength, 0, 0);
 		}
 		else if (this.mCurrDir == 1)
 		{
 			this.mCacheDis = -this.mCacheEndPoint.x;
-			this.mCacheEndPoint = this.mCacheEndPoint - new Vector3(aTemp, 0, 0);
+			this.mCacheEndPoint = this.mCacheEndPoint - new Vector3(aLength, 0, 0);
 		}
 		else if (this.mCurrDir == 2)
 		{
 			this.mCacheDis = this.mCacheEndPoint.z;
-			this.mCacheEndPoint = this.mCacheEndPoint + new Vector3(0, 0, aTemp);
+			this.mCacheEndPoint = this.mCacheEndPoint + new Vector3(0, 0, aLength);
 		}
 		else
 		{
 			this.mCacheDis = -this.mCacheEndPoint.z;
-			this.mCacheEndPoint = this.mCacheEndPoint - new Vector3(0, 0, aTemp);								
+			this.mCacheEndPoint = this.mCacheEndPoint - new Vector3(0, 0, aLength);								
 		}
 	}
 	/// <summary>
@@ -399,9 +399,9 @@ public class PathFactory : AbsJsonObject
 		if (aSection != null)
 		{
 			this.SetPathObjectGround(aSection.mGround, this.mCacheTransform.transform);
-			tPSTemp = aSection;
-			ifCreate1 = true;
-			ifCreate2 = true;
+			tQueuedSection = aSection;
+			ifCreateBrick = true;
+			ifCreateItem = true;
 			return aSection.Length;
 		}
 		return 0;
