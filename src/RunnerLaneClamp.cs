@@ -1,10 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Arrow keys call ToSwitch1 and ToSwitch2, and every frame the runner's z is clamped to plus or
-/// minus 2.2.
+/// Arrow keys call ToSwitchLeft and ToSwitchRight, and every frame the runner's z is clamped to
+/// plus or minus 2.2.
 /// </summary>
-public class testtttt : MonoBehaviour
+public class RunnerLaneClamp : MonoBehaviour
 {
 	
 	float BaseSwitchSpeed;
@@ -20,11 +20,11 @@ public class testtttt : MonoBehaviour
 	{
 		if (Input.GetKeyDown (KeyCode.LeftArrow))
 		{
-			ToSwitch1 ();
+			ToSwitchLeft ();
 		}
 		else if (Input.GetKeyDown (KeyCode.RightArrow))
 		{
-			ToSwitch2 ();
+			ToSwitchRight ();
 		}
 		// Holds the runner between z -2.2 and 2.2: past either edge it is stopped, pinned to the
 		// edge and put back into the Run state.
@@ -43,11 +43,11 @@ public class testtttt : MonoBehaviour
 			GameController.GetInstance ().Run.mRunner.iState = Runner.RunnerState.Run;
 		}
 	}
-	void ToSwitch1 ()
+	void ToSwitchLeft ()
 	{
 		
 	}
-	void ToSwitch2 ()
+	void ToSwitchRight ()
 	{
 		
 	}
