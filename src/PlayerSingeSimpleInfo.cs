@@ -105,7 +105,6 @@ public class PlayerSingeSimpleInfo:RoleSinge
 	/// </summary>
 	public virtual string GetJsonBody()
 	{
-		string result = base.GetJsonBody();
-		return result;
+		return base.GetJsonBody();
 	}
 }
