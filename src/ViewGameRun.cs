@@ -42,11 +42,11 @@ public class ViewGameRun : AbsView {
         flags[4] = PlayerFrontCollider.flagFxq;
         curTimes = new float[5];
         allTimes = new float[5];
-        allTimes[0] = (float)ToolData.iTanTiaoXieTime;
-        allTimes[1] = (float)ToolData.iDoubleTime;
-        allTimes[2] = (float)ToolData.iXiChenQiTime;
-        allTimes[3] = (float)ToolData.iHuaBanTime;
-        allTimes[4] = (float)ToolData.iFeiXingTime;
+        allTimes[0] = ToolData.iTanTiaoXieTime;
+        allTimes[1] = ToolData.iDoubleTime;
+        allTimes[2] = ToolData.iXiChenQiTime;
+        allTimes[3] = ToolData.iHuaBanTime;
+        allTimes[4] = ToolData.iFeiXingTime;
         picName = new string[5];
         picName[0] = "ui_dj_1";
         picName[1] = "ui_icon_shuangbei";
