@@ -40,7 +40,7 @@ public class ViewGameFlyMotorChange : AbsView
     private GameObject tempObj;
     private bool flayX = false;
     public UILabel CityName;
-    private GameObject ss;
+    private GameObject selectedLevel;
     public UILabel maxScore;
 
     public delegate void CommandShortcutDelegate(int aID);
@@ -89,8 +89,8 @@ public class ViewGameFlyMotorChange : AbsView
         if (CommandShortcut != null)
         {
             // Casts the stored parameter back to int; it is only set to an int in Open.
-            int iAnimation = (int)UIEventListener.Get(aSM).parameter;
-            CommandShortcut(iAnimation);
+            int id = (int)UIEventListener.Get(aSM).parameter;
+            CommandShortcut(id);
         }
     }
 
@@ -98,7 +98,7 @@ public class ViewGameFlyMotorChange : AbsView
     {
         base.Recover(aAnimation);
     }
-    public void LevelonClick(GameObject ll)
+    public void LevelonClick(GameObject levelButton)
     {
         GameUpgrade.SetActive(true);
         zhezhao[0].SetActive(true);
@@ -108,11 +108,11 @@ public class ViewGameFlyMotorChange : AbsView
         // request has had time to run.
         Invoke("jiazai", 0.3f);
         // Saved for jiazai, which runs later and must know which button was clicked.
-        ss = ll;
+        selectedLevel = levelButton;
 
         // Buttons are matched by name, so every Level entry needs a unique name; the city id sent
         // to NetRank differs from the array index.
-        if (ss.name==Level[0].name)
+        if (selectedLevel.name==Level[0].name)
         {
             // The same id goes to NetRank and iCityid so the score upload at game over uses the
             // same city as the ranking shown.
@@ -121,56 +121,56 @@ public class ViewGameFlyMotorChange : AbsView
             CityName.text = "北京";
           
         }
-        if (ss.name == Level[1].name)
+        if (selectedLevel.name == Level[1].name)
         {
             GameController.GetInstance().NetRank(5);//5
             CommonSingeData.iCityid = 5;
             CityName.text = "成都";
           
         }
-        if (ss.name == Level[2].name)
+        if (selectedLevel.name == Level[2].name)
         {
             GameController.GetInstance().NetRank(1);
             CommonSingeData.iCityid = 1;
             CityName.text = "重庆";
           
         }
-        if (ss.name == Level[3].name)
+        if (selectedLevel.name == Level[3].name)
         {
             GameController.GetInstance().NetRank(8);
             CommonSingeData.iCityid = 8;
             CityName.text = "广州";
            
         }
-        if (ss.name == Level[4].name)
+        if (selectedLevel.name == Level[4].name)
         {
             GameController.GetInstance().NetRank(7);
             CommonSingeData.iCityid = 7;
             CityName.text = "南京";
             
         }
-        if (ss.name == Level[5].name)
+        if (selectedLevel.name == Level[5].name)
         {
             GameController.GetInstance().NetRank(2);
             CommonSingeData.iCityid = 2;
             CityName.text = "宁波";
            
         }
-        if (ss.name == Level[6].name)
+        if (selectedLevel.name == Level[6].name)
         {
             GameController.GetInstance().NetRank(4);
             CommonSingeData.iCityid = 4;
             CityName.text = "西安";
             
         }
-        if (ss.name == Level[7].name)
+        if (selectedLevel.name == Level[7].name)
         {
             GameController.GetInstance().NetRank(0);
             CommonSingeData.iCityid = 0;
             CityName.text = "郑州";
           
         }
-        if (ss.name == Level[8].name)
+        if (selectedLevel.name == Level[8].name)
         {
             GameController.GetInstance().NetRank(6);
             CommonSingeData.iCityid = 6;
@@ -187,7 +187,7 @@ public class ViewGameFlyMotorChange : AbsView
             maxScore.text = GameController.GetInstance().rank[GameController.GetInstance().rank.Length-1].Score;
         }
         catch (Exception) { }
-        if (ss.name == Level[0].name)
+        if (selectedLevel.name == Level[0].name)
         {
             // Each Level index loads a path file whose number matches the index, not the city id
             // set in LevelonClick.
@@ -197,47 +197,47 @@ public class ViewGameFlyMotorChange : AbsView
             // same every time.
             PathFactory.GetInstance().CreatPath(0, 12345);
         }
-        if (ss.name == Level[1].name)
+        if (selectedLevel.name == Level[1].name)
         {
             PathFactory.GetInstance().Init("Data/pathdata1成都");
             print("dasdas");
             PathFactory.GetInstance().CreatPath(0, 12345);
         }
-        if (ss.name == Level[2].name)
+        if (selectedLevel.name == Level[2].name)
         {
             PathFactory.GetInstance().Init("Data/pathdata2重庆");
             print("dasdas");
             PathFactory.GetInstance().CreatPath(0, 12345);
         }
-        if (ss.name == Level[3].name)
+        if (selectedLevel.name == Level[3].name)
         {
             PathFactory.GetInstance().Init("Data/pathdata3广州");
             print("dasdas");
             PathFactory.GetInstance().CreatPath(0, 12345);
         }
-        if (ss.name == Level[4].name)
+        if (selectedLevel.name == Level[4].name)
         {
             PathFactory.GetInstance().Init("Data/pathdata4南京");
             print("dasdas");
             PathFactory.GetInstance().CreatPath(0, 12345);
         }
-        if (ss.name == Level[5].name)
+        if (selectedLevel.name == Level[5].name)
         {
             PathFactory.GetInstance().Init("Data/pathdata5宁波");
             print("dasdas");
             PathFactory.GetInstance().CreatPath(0, 12345);
         }
-        if (ss.name == Level[6].name)
+        if (selectedLevel.name == Level[6].name)
         {
             PathFactory.GetInstance().Init("Data/pathdata6西安");
             PathFactory.GetInstance().CreatPath(0, 12345);
         }
-        if (ss.name == Level[7].name)
+        if (selectedLevel.name == Level[7].name)
         {
             PathFactory.GetInstance().Init("Data/pathdata7郑州");
             PathFactory.GetInstance().CreatPath(0, 12345);
         }
-        if (ss.name == Level[8].name)
+        if (selectedLevel.name == Level[8].name)
         {
             PathFactory.GetInstance().Init("Data/pathdata8武汉");
             PathFactory.GetInstance().CreatPath(0, 12345);

@@ -116,8 +116,8 @@ public class ViewGameHome : AbsView {
         if (CommandShortcut != null)
         {
             print("111");
-            int iAnimation = (int)UIEventListener.Get(aSM).parameter;
-            CommandShortcut(iAnimation);
+            int id = (int)UIEventListener.Get(aSM).parameter;
+            CommandShortcut(id);
         }
     }
 
