@@ -91,17 +91,17 @@ public class ViewGameBox : MonoBehaviour
         // Reverses the tweens that OpenDH played forward.
         JNdown.GetComponent<TweenPosition>().PlayReverse();
         JNup.GetComponent<TweenPosition>().PlayReverse();
-        // a indexes MissionManager.PrizeTL. The prize name chooses which counter grows and which
+        // prizeIndex indexes MissionManager.PrizeTL. The prize name chooses which counter grows and which
         // Jiangpin entry shows.
-        int a=ToolData.randBox();
-        print(MissionManager.PrizeTL[a].name);
+        int prizeIndex=ToolData.randBox();
+        print(MissionManager.PrizeTL[prizeIndex].name);
         // Jiangpin needs at least seven entries, and each case shows exactly one. Only huaban and
         // gold add the prize's num. The other named prizes, and any unknown name, add 1.
-        switch (MissionManager.PrizeTL[a].name )
+        switch (MissionManager.PrizeTL[prizeIndex].name )
         {
            
             case "huaban":
-                ToolData.HuaBanNum = ToolData.HuaBanNum + MissionManager.PrizeTL[a].num;
+                ToolData.HuaBanNum = ToolData.HuaBanNum + MissionManager.PrizeTL[prizeIndex].num;
                 Jiangpin[0].SetActive(true);
                 Jiangpin[1].SetActive(false);
                 Jiangpin[2].SetActive(false);
@@ -163,7 +163,7 @@ public class ViewGameBox : MonoBehaviour
             case "gold":
                 // Gold adds num to the run's gold, which the end view adds to goldAll, and shares
                 // Jiangpin[1] with startDouble.
-                PlayerFrontCollider.gold =PlayerFrontCollider.gold+ MissionManager.PrizeTL[a].num;
+                PlayerFrontCollider.gold =PlayerFrontCollider.gold+ MissionManager.PrizeTL[prizeIndex].num;
                 Jiangpin[0].SetActive(false);
                 Jiangpin[1].SetActive(true);
                 Jiangpin[2].SetActive(false);

@@ -18,11 +18,11 @@ public class ViewGameTask : AbsView {
     //木门遮罩
     public GameObject zhezhao;
     public AudioSource music;
-    Statistics aS1=new Statistics();
+    Statistics iRoundStatistics=new Statistics();
 	// Use this for initialization
     void OnEnable()
     {
-        MissionId = CommonSingeData.GetMyMissionManager().RefreshMission(CommonSingeData.GameStatistics, aS1);
+        MissionId = CommonSingeData.GetMyMissionManager().RefreshMission(CommonSingeData.GameStatistics, iRoundStatistics);
         for (int i = 0; i < Show.Length; i++)
         {
             MissionTemplate lM = System.Array.Find(CommonSingeData.GetMyMissionManager().mMission, m => m.ID == MissionId[i + 1]);
