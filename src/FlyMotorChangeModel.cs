@@ -17,7 +17,7 @@ public class FlyMotorChangeModel : AbsModel
     private GameObject Camera;
     private GameObject runObj;
     private GameObject Motuo;
-    private GameObject tem;
+    private GameObject viewObj;
     public override void Init()
     {
 
@@ -32,15 +32,15 @@ public class FlyMotorChangeModel : AbsModel
     }
     public override void Open()
     {
-        GameObject obj = NewView("Prefab/UI/View/GameFlyMotorChange");
-        ViewGameFlyMotorChange iViewGameFlyMotorChange = obj.GetComponent<ViewGameFlyMotorChange>();
+        GameObject lView = NewView("Prefab/UI/View/GameFlyMotorChange");
+        ViewGameFlyMotorChange iViewGameFlyMotorChange = lView.GetComponent<ViewGameFlyMotorChange>();
 
-        this.tem = obj;
+        this.viewObj = lView;
         if (iViewGameFlyMotorChange != null)
         {
             iViewGameFlyMotorChange.CommandShortcut = CommandShortcut;
         }
-        AddView(obj, iViewGameFlyMotorChange.mFloatView);
+        AddView(lView, iViewGameFlyMotorChange.mFloatView);
     }
     public override void Close()
     {
@@ -62,8 +62,8 @@ public class FlyMotorChangeModel : AbsModel
         else if (aType == (int)FlyMotorChangeShortcut.Next)
         {
             
-            // tem holds the view created in Open. This child is hidden before the view closes.
-            CommonFunction.FindChild(tem.transform, "GameUpgrade").gameObject.SetActive(false);
+            // viewObj holds the view created in Open. This child is hidden before the view closes.
+            CommonFunction.FindChild(viewObj.transform, "GameUpgrade").gameObject.SetActive(false);
             CloseView();
             Invoke("GoRun", 0.1f);
         }

@@ -26,13 +26,13 @@ public class RoleChangeModel : AbsModel
     }
     public override void Open()
     {
-        GameObject obj = NewView("Prefab/UI/View/GameRoleChange");
-        ViewGameRoleChange iViewGameRoleChange = obj.GetComponent<ViewGameRoleChange>();
+        GameObject lView = NewView("Prefab/UI/View/GameRoleChange");
+        ViewGameRoleChange iViewGameRoleChange = lView.GetComponent<ViewGameRoleChange>();
         if (iViewGameRoleChange != null)
         {
             iViewGameRoleChange.CommandShortcut = CommandShortcut;
         }
-        AddView(obj, iViewGameRoleChange.mFloatView);
+        AddView(lView, iViewGameRoleChange.mFloatView);
         // timeScale is set to 1 so the idle crossfade advances.
         Time.timeScale = 1;
         runObj.GetComponent<Runner>().iUIRole.animation.CrossFade("DaiJi");
@@ -41,7 +41,7 @@ public class RoleChangeModel : AbsModel
     /// <summary>
     /// 静止状态
     /// </summary>
-    private void asda()
+    private void PlayIdle()
     {
         runObj.GetComponent<Runner>().iUIRole.animation.CrossFade("DaiJi");
     }
