@@ -13,7 +13,7 @@ public class GameController : AbsController
 	public RoleChangeModel RoleChange;
 	public FlyMotorChangeModel FlyMotorChange;
 	private AbsModel CurrModel;
-	public static string a;
+	public static string badWords;
 	private string loadedText;
 	private GameConnection iConnection;
 	public RankItem[] rank = new RankItem[0];
@@ -42,7 +42,7 @@ public class GameController : AbsController
 
 	private void c ()
 	{
-		a = loadedText;
+		badWords = loadedText;
 	}
 
 	private void Start ()

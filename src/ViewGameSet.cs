@@ -10,7 +10,7 @@ public class ViewGameSet : MonoBehaviour {
     public GameObject zhezhao;       
     public UISprite Vicon;
     public GameObject Sure;
-    public bool a = true;
+    public bool voiceOn = true;
     public UILabel RoleName;
     public GameObject Okview;
     public GameObject okss;
@@ -115,7 +115,7 @@ public class ViewGameSet : MonoBehaviour {
         if (CommonData.mVoice)
 	    {
             print("1111");
-            a = false;//声音关闭
+            voiceOn = false;//声音关闭
             GameController.GetInstance().SetAudio(false);
             CommonData.mVoice = false;
             CommonData.Save(true);
@@ -125,7 +125,7 @@ public class ViewGameSet : MonoBehaviour {
         else
         {
             print("2222");
-            a = true;            //声音开启
+            voiceOn = true;            //声音开启
             GameController.GetInstance().SetAudio(true);
             CommonData.mVoice = true;
             CommonData.Save(true);
